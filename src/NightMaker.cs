@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NightMaker : MonoBehaviour
+{
+    private void Awake()
+    {
+        CurrentGameState.TimeOfDay = "Night";
+    }
+}

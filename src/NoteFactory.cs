@@ -1,0 +1,4 @@
+public abstract class NoteFactory
+{
+    public abstract INote GetNote(string Name);
+}

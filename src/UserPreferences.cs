@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class UserPreferences
+{
+    public bool CombatAuto;
+    public int CombatSpeed;
+}
