@@ -64,7 +64,7 @@ public class Ability
                 PositionAdjuster.GetComponent<CombatAnimation>().NextTurn = NextTriggered;
             }
 
-            if(target.Name == "Bulldozer" && me.faction == Faction.Party){
+            if(target.Name == "Bulldozer" && me.faction == Combatant._faction.Friendly){
                 target.gameObject.transform.parent.transform.parent.gameObject.GetComponent<Animator>().SetTrigger("Backward");
                 ability keytoreset =  null;
                 foreach(KeyValuePair<ability, int> entry in target.SpecialAttackCount){
@@ -865,7 +865,7 @@ public class Ability
         int Random1 = UnityEngine.Random.Range(0,100);
         double dodge = 5;
         bool accurate = false;
-        if(me.CurrentStance == CombatantFull.stance.Evasive){
+        if(me.CurrentStance == CombatantFull.stance.Cautious){
             dodge = me.Dodge;
             target.DefendingCorrectly = true;
         }

@@ -1,5 +1,5 @@
-using Ability;
-using StatusEffect;
+using static Ability;
+using static StatusEffect;
 using System.Collections.Generic;
 using System.Linq;
 using TMPro;
@@ -298,7 +298,7 @@ public class BattleMenu : MonoBehaviour
             {
                 foreach(GameObject go in TargetObjects)
                 {
-                    if(go.GetComponent<Combatant>().faction == Combatant._faction.Player)
+                    if(go.GetComponent<Combatant>().faction == Combatant._faction.Friendly)
                     {
                         pendingTarget = go.GetComponent<Combatant>();
                     }
@@ -307,7 +307,7 @@ public class BattleMenu : MonoBehaviour
         }
         else if(pendingAttack.targets == targets.OneEnemy)
         {
-            if (pendingTarget.faction == Combatant._faction.Player)
+            if (pendingTarget.faction == Combatant._faction.Friendly)
             {
                 foreach (GameObject go in TargetObjects)
                 {
@@ -535,7 +535,7 @@ public class BattleMenu : MonoBehaviour
                             //else if this target is an ally and this move is on allies
                             else if (pendingAttack.targets == targets.AllAlly || pendingAttack.targets == targets.OneAlly)
                             {
-                                if (target.faction == Combatant._faction.Player)
+                                if (target.faction == Combatant._faction.Friendly)
                                 {
                                     if (child.name == "Target")
                                     {

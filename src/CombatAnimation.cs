@@ -416,7 +416,7 @@ public class CombatAnimation : MonoBehaviour
                 target.Exposure += exposureGain;
             }
                 
-                if (action.itemUse == Ability.itemUse.Healing)
+                if (action.itemUse == Ability.itemUse.Heal)
                 {
                     target.IncreaseHealth((int)healthGain);
                     if (CurrentGameState.mode == "combat")

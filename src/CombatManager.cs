@@ -141,7 +141,7 @@ public class CombatManager : MonoBehaviour {
     }
 
     public static void UpdateOutputs(string NewOutput) {
-        if (GameState.current.mode == "combat") {
+        if (CurrentGameState.mode == "combat") {
         }
     }
 
@@ -184,9 +184,9 @@ public class CombatManager : MonoBehaviour {
 
             // lets the difficulty setting work on this newly added enemy
 
-            if (GameState.current.GameStats.Difficulty == "Classic") { //  if classic, they don't level up at all, they are what they are
+            if (CurrentGameState.GameStats.Difficulty == "Classic") { //  if classic, they don't level up at all, they are what they are
             }
-            else if (GameState.current.GameStats.Difficulty == "Adaptive") { // adaptive lets you level up but only halfway
+            else if (CurrentGameState.GameStats.Difficulty == "Adaptive") { // adaptive lets you level up but only halfway
                 if (LevelAdjust[EnemyPosSpot] >= PlayerCombatant.level) { // if already above player level, keep it there
                     LevelAdjust[EnemyPosSpot] = PlayerCombatant.level;
                 }
@@ -409,7 +409,7 @@ public class CombatManager : MonoBehaviour {
                     Instantiate(Resources.Load("Tools/VictoryMusicBoss"));
                 }
                 else { 
-                    if (GameState.current.TimeOfDay == "Day") {
+                    if (CurrentGameState.TimeOfDay == "Day") {
                         Instantiate(Resources.Load("Tools/VictoryMusic"));
                     }
                     else {
@@ -467,10 +467,10 @@ public class CombatManager : MonoBehaviour {
         }
 
         if (CurrentCombatArea.GetComponent<CombatStarter>().TempChangesID != "") {
-            GameState.current.TempGeneralChangesScene[CurrentCombatArea.GetComponent<CombatStarter>().TempChangesID] = true;
+            CurrentGameState.TempGeneralChangesScene[CurrentCombatArea.GetComponent<CombatStarter>().TempChangesID] = true;
         }
 
-        GameState.current.mode = "explore";
+        CurrentGameState.mode = "explore";
 
     }
 
@@ -478,7 +478,7 @@ public class CombatManager : MonoBehaviour {
 
         foreach(Combatant partyMember in party) {
 
-            foreach(CombatantFull.combatantFull combatantFull in GameState.current.combatants) {
+            foreach(CombatantFull.combatantFull combatantFull in CurrentGameState.combatants) {
 
                 if (partyMember.Name == combatantFull.Name) {
                     combatantFull.Health = partyMember.MaxHealth;
@@ -492,20 +492,20 @@ public class CombatManager : MonoBehaviour {
 
         // save coordinates
 
-        GameState.current.currentScene = SceneManager.GetActiveScene().name;
+        CurrentGameState.currentScene = SceneManager.GetActiveScene().name;
 
-        GameState.current.PairedExit = GameState.current.LastExit;
+        CurrentGameState.PairedExit = CurrentGameState.LastExit;
 
         ClearBattleVariables();
 
         Dictionary<string, bool> NewTempMap = new Dictionary<string, bool>();
 
-        foreach (KeyValuePair<string, bool> entry in GameState.current.TempGeneralChangesScene) {
+        foreach (KeyValuePair<string, bool> entry in CurrentGameState.TempGeneralChangesScene) {
             NewTempMap.Add(entry.Key, false);
         }
 
-        GameState.current.TempGeneralChangesScene.Clear();
-        GameState.current.TempGeneralChangesScene = NewTempMap;
+        CurrentGameState.TempGeneralChangesScene.Clear();
+        CurrentGameState.TempGeneralChangesScene = NewTempMap;
 
         GeneralFunctions.PlayerCatMove(true);
 
@@ -527,12 +527,12 @@ public class CombatManager : MonoBehaviour {
     public static void DisplayRewards() {
 
         if (CurrentCombatArea.GetComponent<CombatStarter>().TempChangesID != "") {
-            GameState.current.TempGeneralChangesScene[CurrentCombatArea.GetComponent<CombatStarter>().TempChangesID] = true;
+            CurrentGameState.TempGeneralChangesScene[CurrentCombatArea.GetComponent<CombatStarter>().TempChangesID] = true;
         }
 
         foreach (Combatant partyMember in party) {
 
-            foreach (CombatantFull.combatantFull combatantFull in GameState.current.combatants) {
+            foreach (CombatantFull.combatantFull combatantFull in CurrentGameState.combatants) {
 
                 if (partyMember.Name == combatantFull.Name) {
 
@@ -549,7 +549,7 @@ public class CombatManager : MonoBehaviour {
             }
         }
 
-        GameState.current.shinies += battleReward.currency;
+        CurrentGameState.shinies += battleReward.currency;
 
         GameObject.Find("ShiniesText").GetComponent<Text>().text = battleReward.currency.ToString();
 
@@ -559,7 +559,7 @@ public class CombatManager : MonoBehaviour {
 
         foreach (string rewardItem in battleReward.items) {
 
-            foreach (KeyValuePair<Item.item, int> entry in GameState.current.inventory) {
+            foreach (KeyValuePair<Item.item, int> entry in CurrentGameState.inventory) {
 
                 if (entry.Key.Name == rewardItem) {
 
@@ -607,7 +607,7 @@ public class CombatManager : MonoBehaviour {
 
         foreach (Combatant partyMember in party) {
 
-            foreach (CombatantFull.combatantFull combatantFull in GameState.current.combatants) {
+            foreach (CombatantFull.combatantFull combatantFull in CurrentGameState.combatants) {
 
                 if (partyMember.Name == combatantFull.Name) {
                     if (partyMember.Health == 0) {
@@ -673,7 +673,7 @@ public class CombatManager : MonoBehaviour {
 
     public static void ClearBattleStatus() {
         foreach (Combatant partyMember in party) {
-            foreach (CombatantFull.CatSave combatantFull in GameState.current.combatants) {
+            foreach (CombatantFull.CatSave combatantFull in CurrentGameState.combatants) {
 
                 if (partyMember.Name == combatantFull.Name) {
 
@@ -838,7 +838,7 @@ public class CombatManager : MonoBehaviour {
         GameObject.Find("MainCameraContainer").GetComponent<Animator>().SetBool("CombatCamera", false);
         GameObject.Find("MainCameraPlayerFollow").GetComponent<Camera2DFollow>().target = player.transform;
 
-        GameState.current.mode = "explore";
+        CurrentGameState.mode = "explore";
 
         Destroy(PlayerObject);
         Destroy(SidekickObject);
@@ -879,10 +879,10 @@ public class CombatManager : MonoBehaviour {
 
                 Debug.Log("Level adjust was " + LevelAdjust[count]);
 
-                if (GameState.current.GameStats.Difficulty == "Classic") { //  if classic, they don't level up at all, they are what they are
+                if (CurrentGameState.GameStats.Difficulty == "Classic") { //  if classic, they don't level up at all, they are what they are
                     Debug.Log("Game difficulty is classic");
                 }
-                else if (GameState.current.GameStats.Difficulty == "Adaptive") { // adaptive lets you level up but only halfway
+                else if (CurrentGameState.GameStats.Difficulty == "Adaptive") { // adaptive lets you level up but only halfway
                     Debug.Log("Game difficulty is adaptive");
                     if (LevelAdjust[count] >= PlayerCombatant.level) { // if already above player level, keep it there
                         LevelAdjust[count] = PlayerCombatant.level;
@@ -1116,7 +1116,7 @@ public class CombatManager : MonoBehaviour {
 
         running = false;
 
-        GameState.current.mode = "combat";
+        CurrentGameState.mode = "combat";
 
         PlayerObject = GameObject.Find("CombatPlayer");
         SidekickObject = GameObject.Find("CombatSidekick");
@@ -1784,7 +1784,7 @@ public class CombatManager : MonoBehaviour {
     public static void ShowMenu() {
         if (initiativeTracker.Current.Player) {
             GameObject.Find("Battle Menu").GetComponent<Animator>().SetTrigger("PlayerTurnUp");
-            if ((GameState.current.GameStats.ViewCombatHints == true)) {
+            if ((CurrentGameState.GameStats.ViewCombatHints == true)) {
                 GameObject.Find("Battle Menu").GetComponent<BattleMenu>().CombatHints.GetComponent<Animator>().SetBool("Active", true);
             }
         }
@@ -1948,7 +1948,7 @@ public class CombatManager : MonoBehaviour {
         }
         else if (attack.targets == Ability.targets.AllAlly) {
             foreach (GameObject go in TargetObjects) {
-                if (go.GetComponent<Combatant>().faction == Combatant._faction.Player) {
+                if (go.GetComponent<Combatant>().faction == Combatant._faction.Friendly) {
                     Targets.Add(go.GetComponent<Combatant>());
                 }
             }
@@ -1961,7 +1961,7 @@ public class CombatManager : MonoBehaviour {
         GameObject.Find("MainCameraPlayerFollow").GetComponent<Camera2DFollow>().target = CurrentCombatArea.transform;
 
         if (attack is Ability.item) {
-            foreach (KeyValuePair<Item.item, int> entry in GameState.current.inventory) {
+            foreach (KeyValuePair<Item.item, int> entry in CurrentGameState.inventory) {
 
                 if (entry.Key.Name == attack.item) {
                     item = entry.Key;

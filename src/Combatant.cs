@@ -76,7 +76,7 @@ public class Combatant : MonoBehaviour
     public CombatantFull.stance CurrentStance;
     public CombatantFull.stance ChangingStance;
     public bool DefendingCorrectly;
-    public CombatantFull.animalType Type = CombatantFull.animalType.cat;
+    public CombatantFull.animalType Type = CombatantFull.animalType.Cat;
     public Dictionary<Ability.ability, int> SpecialAttackCount = new Dictionary<Ability.ability, int>();
     public string DefaultAttackSoundEvent;
     public string FaintSoundEvent;

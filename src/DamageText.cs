@@ -7,7 +7,7 @@ public class DamageText : MonoBehaviour
     public void ApplyEffort()
     {
         Debug.Log("damage text does it ");
-        if(CombatManager.initiativeTracker.Current.faction == Combatant.Faction.Enemy)
+        if(CombatManager.initiativeTracker.Current.faction == Combatant._faction.Enemy)
         {
             CombatManager.initiativeTracker.Current.ApplyEffortIncrease();
         }

@@ -1,0 +1,6 @@
+public interface INote
+{
+    string getName();
+    string getBody();
+    string getImage();
+}
