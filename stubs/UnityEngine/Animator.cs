@@ -24,6 +24,10 @@ namespace UnityEngine
         }
 
         internal List<AnimationEvent> events = new List<AnimationEvent>();
+        // A clip that moves the object on or off the screen: shown once showParameter is set (true), hidden once
+        // hideParameter is set, or, without one, once showParameter is false.
+        internal string showParameter, hideParameter;
+        internal bool shown;
         Dictionary<string, object> values = new Dictionary<string, object>();
 
         public AnimatorControllerParameter[] parameters
@@ -38,11 +42,22 @@ namespace UnityEngine
         {
             bool changed = !values.TryGetValue(name, out object was) || !was.Equals(value);
             values[name] = value;
+            if (name == showParameter) shown = !(value is bool on) || on;
+            else if (name == hideParameter) shown = false;
             if (!isActiveAndEnabled || !(changed || trigger)) return;
             foreach (AnimationEvent e in events)
                 if (e.Parameter == name && (!(value is bool b) || b == e.Value))
                     Engine.Schedule(this, e.Message, e.Delay, e.Arg);
         }
+
+        // The default state's looping clip: its events come round again every Delay seconds while the object is active.
+        void OnEnable()
+        {
+            foreach (AnimationEvent e in events)
+                if (e.Parameter == null) Engine.Schedule(this, e.Message, e.Delay, e.Arg, true);
+        }
+
+        void OnDisable() { Engine.CancelSchedule(this, null); }
 
         public void SetBool(string name, bool value) { Set(name, value); }
 

@@ -14,7 +14,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        class Timer { public Component Target; public string Method; public object Arg; public float Due; }
+        class Timer { public Component Target; public string Method; public object Arg; public float Due; public float Every; }
 
         static readonly List<GameObject> live = new List<GameObject>();
         static readonly List<Object> toDestroy = new List<Object>();
@@ -49,10 +49,30 @@ namespace UnityEngine
         }
 
         /// <summary>An animation event: when the animator's parameter is set (a bool to this value), after delay seconds
-        /// the animator's object gets the message.</summary>
+        /// the animator's object gets the message. With no parameter, the default state's looping clip sends it every
+        /// delay seconds while the animator is on.</summary>
         public static void OnAnimation(Animator animator, string parameter, float delay, string message, object arg = null, bool value = true)
         {
             animator.events.Add(new Animator.AnimationEvent { Parameter = parameter, Value = value, Delay = delay, Message = message, Arg = arg });
+        }
+
+        /// <summary>The clip that moves the animator's object on screen when a parameter is set, and off screen when
+        /// the other is set (or, with none, when the first is false). Until then the object is off screen.</summary>
+        public static void Shows(Animator animator, string show, string hide = null)
+        {
+            animator.showParameter = show;
+            animator.hideParameter = hide;
+        }
+
+        /// <summary>Whether an object is on screen: no animator above it has moved it off.</summary>
+        public static bool OnScreen(GameObject go)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent)
+            {
+                Animator a = t.gameObject.GetComponent<Animator>();
+                if (a != null && a.showParameter != null && !a.shown) return false;
+            }
+            return true;
         }
 
         /// <summary>A listener set in the inspector: it is kept by Instantiate and points at the copy of its target.</summary>
@@ -314,6 +334,9 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>A message by name to any object (a conversation calling an asset's method).</summary>
+        public static bool Send(object target, string method, object arg) { return Call(target, method, arg); }
+
         internal static object Convert(object arg, Type type)
         {
             if (arg == null || type.IsInstanceOfType(arg)) return arg ?? (type.IsValueType ? Activator.CreateInstance(type) : null);
@@ -327,14 +350,14 @@ namespace UnityEngine
             return System.Convert.ChangeType(arg, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        internal static void Schedule(Component target, string method, float delay, object arg = null)
+        internal static void Schedule(Component target, string method, float delay, object arg = null, bool loop = false)
         {
-            timers.Add(new Timer { Target = target, Method = method, Arg = arg, Due = Time.time + delay });
+            timers.Add(new Timer { Target = target, Method = method, Arg = arg, Due = Time.time + delay, Every = loop ? Math.Max(delay, Time.deltaTime) : 0 });
         }
 
         internal static void CancelSchedule(Component target, string method)
         {
-            timers.RemoveAll(t => t.Target == target && !(t.Target is Animator) && (method == null || t.Method == method));
+            timers.RemoveAll(t => t.Target == target && (method == null || t.Method == method));
         }
 
         // ---- the frame ----
@@ -360,7 +383,9 @@ namespace UnityEngine
                 if (!timers.Remove(t) || t.Target.destroyed) continue;
                 if (t.Target is Animator a)
                 {
-                    if (a.gameObject.activeInHierarchy) a.gameObject.SendMessage(t.Method, t.Arg, SendMessageOptions.DontRequireReceiver);
+                    if (!a.gameObject.activeInHierarchy) continue;
+                    a.gameObject.SendMessage(t.Method, t.Arg, SendMessageOptions.DontRequireReceiver);
+                    if (t.Every > 0) Schedule(a, t.Method, t.Every, t.Arg, true);
                 }
                 else Call(t.Target, t.Method, t.Arg);
             }

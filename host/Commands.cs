@@ -1,0 +1,79 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+// The player's commands (see README): taps, holds, walking onto objects, pointer moves, dialogue messages, time.
+public static class Commands
+{
+    public static void Run(string line)
+    {
+        string[] words = line.Trim().Split(' ');
+        string verb = words[0];
+        string rest = string.Join(" ", words.Skip(1));
+        switch (verb)
+        {
+            case "click": WithObject(rest, Engine.Click); break;
+            case "hold": WithObject(rest, go => Engine.Hold(go, 0.5f)); break;
+            case "touch": WithObject(rest, go => Engine.Touch(GameManager.instance.player, go)); break;
+            case "leave": WithObject(rest, go => Engine.Leave(GameManager.instance.player, go)); break;
+            case "move": Engine.Move(Number(words[1]), Number(words[2]), 1f); break;
+            case "wait": Engine.Wait(Number(words[1])); break;
+            case "send": Send(words); break;
+            case "show": Console.Write(Screen()); break;
+            case "quit": Application.Quit(); break;
+            default: Console.WriteLine("unknown command: " + verb); break;
+        }
+    }
+
+    static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    static void WithObject(string name, Action<GameObject> act)
+    {
+        GameObject go = GameObject.Find(name);
+        if (go == null) Console.WriteLine("no active object named " + name);
+        else if (!Engine.OnScreen(go)) Console.WriteLine(name + " is off screen");
+        else act(go);
+    }
+
+    // send NAME METHOD [ARG]: NAME is an asset (such as ConversationEvents) or an active object.
+    static void Send(string[] words)
+    {
+        if (words.Length < 3) { Console.WriteLine("send NAME METHOD [ARG]"); return; }
+        string arg = words.Length > 3 ? string.Join(" ", words.Skip(3)) : null;
+        UnityEngine.Object asset = Resources.Load(words[1]);
+        if (asset is ScriptableObject && Engine.Send(asset, words[2], arg)) { Engine.Step(); return; }
+        GameObject go = GameObject.Find(words[1]);
+        if (go == null) { Console.WriteLine("no asset or active object named " + words[1]); return; }
+        go.SendMessage(words[2], arg);
+        Engine.Step();
+    }
+
+    /// <summary>The screen as text: the active scene, the player's cat and party, then every text on screen.</summary>
+    public static string Screen()
+    {
+        string shown = "scene: " + SceneManager.GetActiveScene().name + Environment.NewLine;
+        GameObject player = GameManager.instance == null ? null : GameManager.instance.player;
+        if (player != null && player.activeInHierarchy)
+            shown += "player: " + player.transform.position + " layer " + LayerMask.LayerToName(player.layer) + Environment.NewLine;
+        if (CurrentGameState.combatants.Count > 0)
+            shown += "party: " + string.Join(", ", CurrentGameState.combatants.Select(c => c.Name + " Lv" + c.Level + " HP " + c.Health + "/" + c.MaxHealth + " EP " + c.Effort + "/" + c.MaxEffort))
+                + "; shinies " + CurrentGameState.shinies + Environment.NewLine
+                + "items: " + string.Join(", ", CurrentGameState.inventory.Where(i => i.Value > 0).Select(i => i.Key.Name + " x" + i.Value)) + Environment.NewLine;
+        foreach (Canvas canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
+        {
+            if (canvas.transform.parent != null && canvas.transform.parent.GetComponentInParent<Canvas>() != null) continue;
+            foreach (Text t in canvas.GetComponentsInChildren<Text>())
+                if (t.text != "" && Engine.OnScreen(t.gameObject)) shown += "  " + t.name + ": " + t.text + Environment.NewLine;
+            foreach (TMP_Text t in canvas.GetComponentsInChildren<TMP_Text>())
+                if (t.text != "" && Engine.OnScreen(t.gameObject)) shown += "  " + t.name + ": " + t.text + Environment.NewLine;
+            string[] buttons = canvas.GetComponentsInChildren<Selectable>().Where(b => Engine.OnScreen(b.gameObject))
+                .Select(b => b.IsInteractable() ? b.name : "(" + b.name + ")").ToArray();
+            if (buttons.Length > 0) shown += "  [" + string.Join("] [", buttons) + "]" + Environment.NewLine;
+        }
+        return shown;
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using static Make;
+
+// Small prefabs under Resources/Tools.
+public static class Tools
+{
+    public static void Register()
+    {
+        Engine.Asset("Tools/SceneTextCanvas", SceneTextCanvas);
+        Engine.Asset("Tools/Options", Options);
+    }
+
+    // The scene's name, shown for a few seconds on entering it.
+    static GameObject SceneTextCanvas()
+    {
+        GameObject canvas = Obj("SceneTextCanvas", null, typeof(Canvas), typeof(Animator), typeof(GeneralFunctions));
+        Engine.OnAnimation(canvas.Get<Animator>(), null, 3f, "DestroySelf");
+        Label("Text-SceneName", canvas);
+        return canvas;
+    }
+
+    static GameObject Options()
+    {
+        GameObject canvas = Obj("Options", null, typeof(Canvas));
+        Label("Text-Options", canvas, "Options");
+        Button("CloseOptions", canvas, canvas, "SetActive", false);
+        return canvas;
+    }
+}
