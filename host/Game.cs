@@ -8,6 +8,7 @@ public static class Game
         Engine.Scene("Title Screen", TitleScreen.Build);
         Engine.Scene("CustomizeCat", CustomizeCat.Build);
         Engine.Scene("Fort Pawprint", FortPawprint.Build);
+        Engine.Scene("The Yard", TheYard.Build);
         Tools.Register();
         PlayerPrefab.Register();
         DialogueManagerPrefab.Register();

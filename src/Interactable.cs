@@ -17,7 +17,7 @@ public abstract class Interactable : MonoBehaviour
     {
         if (other.gameObject == GameManager.instance.player)
         {
-            Clickable = false;
+            Clickable = true;
         }
 
     }

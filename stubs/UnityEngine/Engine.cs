@@ -491,10 +491,11 @@ namespace UnityEngine
         /// <summary>The mover walks onto the target: trigger or collision messages both ways.</summary>
         public static void Touch(GameObject mover, GameObject target)
         {
-            Collider2D other = target.GetComponent<Collider2D>();
+            Collider2D other = target.GetComponentInChildren<Collider2D>();
             Collider2D own = mover.GetComponentInChildren<Collider2D>();
             mover.transform.position = new Vector3(target.transform.position.x, target.transform.position.y, mover.transform.position.z);
-            if (other == null || own == null) return;
+            if (other == null || own == null || !other.enabled) return;
+            target = other.gameObject;
             if (other.isTrigger)
             {
                 touching.Add(new KeyValuePair<GameObject, GameObject>(target, mover));
@@ -512,9 +513,11 @@ namespace UnityEngine
         /// <summary>The mover walks off the target.</summary>
         public static void Leave(GameObject mover, GameObject target)
         {
+            Collider2D other = target.GetComponentInChildren<Collider2D>();
+            if (other != null) target = other.gameObject;
             if (touching.RemoveAll(p => p.Key == target && p.Value == mover) == 0) return;
             Tell(target, "OnTriggerExit2D", mover.GetComponentInChildren<Collider2D>());
-            Tell(mover, "OnTriggerExit2D", target.GetComponent<Collider2D>());
+            Tell(mover, "OnTriggerExit2D", other);
             Step();
         }
 
