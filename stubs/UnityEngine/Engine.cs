@@ -95,6 +95,7 @@ namespace UnityEngine
             if (assets.TryGetValue(path, out Object found)) return found;
             if (!assetBuilders.TryGetValue(path, out Func<Object> builder)) return null;
             Object built = BuildAsset(builder);
+            if (built.name == null) built.name = path.Substring(path.LastIndexOf('/') + 1);
             assets[path] = built;
             return built;
         }
