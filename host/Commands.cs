@@ -65,11 +65,14 @@ public static class Commands
                 + "items: " + string.Join(", ", CurrentGameState.inventory.Where(i => i.Value > 0).Select(i => i.Key.Name + " x" + i.Value)) + Environment.NewLine;
         foreach (Canvas canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
         {
-            if (canvas.transform.parent != null && canvas.transform.parent.GetComponentInParent<Canvas>() != null) continue;
+            if (!canvas.enabled || (canvas.transform.parent != null && canvas.transform.parent.GetComponentInParent<Canvas>() != null)) continue;
             foreach (Text t in canvas.GetComponentsInChildren<Text>())
                 if (t.text != "" && Engine.OnScreen(t.gameObject)) shown += "  " + t.name + ": " + t.text + Environment.NewLine;
             foreach (TMP_Text t in canvas.GetComponentsInChildren<TMP_Text>())
                 if (t.text != "" && Engine.OnScreen(t.gameObject)) shown += "  " + t.name + ": " + t.text + Environment.NewLine;
+            string[] bars = canvas.GetComponentsInChildren<BarSizeManager>().Where(b => Engine.OnScreen(b.gameObject))
+                .Select(b => b.name + " " + b.CurrentSize.ToString("0.00", CultureInfo.InvariantCulture)).ToArray();
+            if (bars.Length > 0) shown += "  bars: " + string.Join(", ", bars) + Environment.NewLine;
             string[] buttons = canvas.GetComponentsInChildren<Selectable>().Where(b => Engine.OnScreen(b.gameObject))
                 .Select(b => b.IsInteractable() ? b.name : "(" + b.name + ")").ToArray();
             if (buttons.Length > 0) shown += "  [" + string.Join("] [", buttons) + "]" + Environment.NewLine;

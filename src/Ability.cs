@@ -792,8 +792,8 @@ public class Ability
 
     bool checkHit(Combatant target)
     {
-        int attackerSpe = me.getStat(Combatant._stat.Speed);
-        int targetSpe = target.getStat(Combatant._stat.Speed);
+        int attackerSpe = me.StatsCurrent[me.getStat(Combatant._stat.Speed)];
+        int targetSpe = target.StatsCurrent[target.getStat(Combatant._stat.Speed)];
 
         int ChanceCheck = (int)(((double)attackerSpe / (double)targetSpe) * accuracy);
 
@@ -1060,7 +1060,7 @@ public class Ability
             foreach (Combatant e in CombatManager.enemies){
                 if(e.Health > 0){
                     Alive++;
-                    if(e.getStat(Combatant._stat.Speed) < UnityEngine.Random.Range(0.5f, 1.5f) * me.getStat(Combatant._stat.Speed)){
+                    if(e.StatsCurrent[e.getStat(Combatant._stat.Speed)] < UnityEngine.Random.Range(0.5f, 1.5f) * me.StatsCurrent[me.getStat(Combatant._stat.Speed)]){
                         canEscape++;
                     }
                 }

@@ -21,6 +21,7 @@ namespace UnityEngine
             public float Delay;
             public string Message;
             public object Arg;
+            public bool Loop;
         }
 
         internal List<AnimationEvent> events = new List<AnimationEvent>();
@@ -47,7 +48,10 @@ namespace UnityEngine
             if (!isActiveAndEnabled || !(changed || trigger)) return;
             foreach (AnimationEvent e in events)
                 if (e.Parameter == name && (!(value is bool b) || b == e.Value))
-                    Engine.Schedule(this, e.Message, e.Delay, e.Arg);
+                {
+                    if (e.Loop) Engine.CancelSchedule(this, e.Message);
+                    Engine.Schedule(this, e.Message, e.Delay, e.Arg, e.Loop, e.Loop ? name : null);
+                }
         }
 
         // The default state's looping clip: its events come round again every Delay seconds while the object is active.

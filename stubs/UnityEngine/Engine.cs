@@ -14,7 +14,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        class Timer { public Component Target; public string Method; public object Arg; public float Due; public float Every; }
+        class Timer { public Component Target; public string Method; public object Arg; public float Due; public float Every; public string While; }
 
         static readonly List<GameObject> live = new List<GameObject>();
         static readonly List<Object> toDestroy = new List<Object>();
@@ -56,6 +56,13 @@ namespace UnityEngine
             animator.events.Add(new Animator.AnimationEvent { Parameter = parameter, Value = value, Delay = delay, Message = message, Arg = arg });
         }
 
+        /// <summary>The looping clip of the state a bool leads to: while the bool is true, every delay seconds the
+        /// animator's object gets the message.</summary>
+        public static void WhileAnimation(Animator animator, string parameter, float delay, string message)
+        {
+            animator.events.Add(new Animator.AnimationEvent { Parameter = parameter, Value = true, Delay = delay, Message = message, Loop = true });
+        }
+
         /// <summary>The clip that moves the animator's object on screen when a parameter is set, and off screen when
         /// the other is set (or, with none, when the first is false). Until then the object is off screen.</summary>
         public static void Shows(Animator animator, string show, string hide = null)
@@ -64,13 +71,14 @@ namespace UnityEngine
             animator.hideParameter = hide;
         }
 
-        /// <summary>Whether an object is on screen: no animator above it has moved it off.</summary>
+        /// <summary>Whether an object is on screen: no animator above it has moved it off, nothing above it is scaled to nothing.</summary>
         public static bool OnScreen(GameObject go)
         {
             for (Transform t = go.transform; t != null; t = t.parent)
             {
                 Animator a = t.gameObject.GetComponent<Animator>();
                 if (a != null && a.showParameter != null && !a.shown) return false;
+                if (t.localScale.x == 0 || t.localScale.y == 0) return false;
             }
             return true;
         }
@@ -351,9 +359,9 @@ namespace UnityEngine
             return System.Convert.ChangeType(arg, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        internal static void Schedule(Component target, string method, float delay, object arg = null, bool loop = false)
+        internal static void Schedule(Component target, string method, float delay, object arg = null, bool loop = false, string whileTrue = null)
         {
-            timers.Add(new Timer { Target = target, Method = method, Arg = arg, Due = Time.time + delay, Every = loop ? Math.Max(delay, Time.deltaTime) : 0 });
+            timers.Add(new Timer { Target = target, Method = method, Arg = arg, Due = Time.time + delay, Every = loop ? Math.Max(delay, Time.deltaTime) : 0, While = whileTrue });
         }
 
         internal static void CancelSchedule(Component target, string method)
@@ -384,9 +392,10 @@ namespace UnityEngine
                 if (!timers.Remove(t) || t.Target.destroyed) continue;
                 if (t.Target is Animator a)
                 {
-                    if (!a.gameObject.activeInHierarchy) continue;
+                    if (!a.gameObject.activeInHierarchy || (t.While != null && !a.GetBool(t.While))) continue;
+                    if (t.While != null) Schedule(a, t.Method, t.Every, t.Arg, true, t.While);
                     a.gameObject.SendMessage(t.Method, t.Arg, SendMessageOptions.DontRequireReceiver);
-                    if (t.Every > 0) Schedule(a, t.Method, t.Every, t.Arg, true);
+                    if (t.Every > 0 && t.While == null) Schedule(a, t.Method, t.Every, t.Arg, true);
                 }
                 else Call(t.Target, t.Method, t.Arg);
             }

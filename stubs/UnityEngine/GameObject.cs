@@ -136,10 +136,18 @@ namespace UnityEngine
             return found.ToArray();
         }
 
+        // A name with '/' is a path: the object's parents must carry the names before it (a leading '/': from a root).
         public static GameObject Find(string name)
         {
+            string[] path = name.Split('/');
             foreach (GameObject go in Engine.LiveObjects())
-                if (go.name == name && go.activeInHierarchy) return go;
+            {
+                if (!go.activeInHierarchy) continue;
+                Transform t = go.transform;
+                int i = path.Length - 1;
+                while (i > 0 && t != null && t.name == path[i] && path[i - 1] != "") { t = t.parent; i--; }
+                if (t != null && t.name == path[i] && (i == 0 || (i == 1 && path[0] == "" && t.parent == null))) return go;
+            }
             return null;
         }
 
