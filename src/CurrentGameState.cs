@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 
 // The live state of the game being played. GameState copies it into a save file and back.
 public static class CurrentGameState
@@ -47,7 +49,8 @@ public static class CurrentGameState
 
     public static string[] ExpressionParameters;
 
-    // back to the state before a game is started or loaded.
+    // back to the state before a game is started or loaded: the player and the Dialogue Manager kept across scenes
+    // go too, and the game starts again at the Title Screen.
     public static void ResetGame()
     {
         mode = "explore";
@@ -92,5 +95,16 @@ public static class CurrentGameState
         GameStats = new GameStats();
 
         ExpressionParameters = null;
+
+        if (GameManager.instance != null && GameManager.instance.player != null)
+        {
+            GameObject.Destroy(GameManager.instance.player);
+        }
+        GameObject dialogueManager = GameObject.Find("Dialogue Manager");
+        if (dialogueManager != null)
+        {
+            GameObject.Destroy(dialogueManager);
+        }
+        SceneManager.LoadScene("Title Screen");
     }
 }

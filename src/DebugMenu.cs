@@ -7,7 +7,7 @@ public class DebugMenu : MonoBehaviour{
     private Dropdown ItemDropdown;
     private Dropdown QuestDropdown;
     public void Reset(){
-        SceneManager.LoadScene("Title Screen");
+        CurrentGameState.ResetGame();
     }
 
     public void HealthChange(){

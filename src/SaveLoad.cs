@@ -4,7 +4,8 @@ using UnityEngine.UI;
 using TMPro;
 
 // On the slot panel of "Tools/LoadSave": the buttons Slot1, Slot2, Slot3 (save files SaveGame1.cat ...) and,
-// for loading only, SlotAuto (the autosave, SaveGame.cat).
+// for loading only, SlotAuto (the autosave, SaveGame.cat). A slot's tap saves or loads through the GeneralManager
+// of "Tools/LoadSave".
 public class SaveLoad : MonoBehaviour
 {
     string Mode;
@@ -81,16 +82,13 @@ public class SaveLoad : MonoBehaviour
 
     void SaveSlot(string slot)
     {
-        Debug.Log("Saving");
-        GameState.SaveGame(slot);
+        GetComponentInParent<GeneralManager>().SaveGame(slot);
         ShowSlots();
     }
 
+    // a load starts from the title screen, where the game is new or reset (CurrentGameState.ResetGame).
     void LoadSlot(string slot)
     {
-        Debug.Log("Loading");
-        // LoadGame adds the saved shops to what is there, so start from a clean state.
-        CurrentGameState.ResetGame();
-        GameState.LoadGame(slot);
+        GetComponentInParent<GeneralManager>().LoadGame(slot);
     }
 }

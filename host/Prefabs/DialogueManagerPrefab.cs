@@ -17,6 +17,7 @@ public static class DialogueManagerPrefab
         Engine.Shows(top.Get<Animator>(), "up", "down");
         GameObject saving = Obj("SaveGraphic", hud, typeof(Animator), typeof(GeneralFunctions));
         Engine.OnAnimation(saving.Get<Animator>(), "Saved", 1f, "Saved");
+        LoadSavePrefab.Hud(hud);
         Obj("NotificationCanvas", manager, typeof(Canvas));
         return manager;
     }

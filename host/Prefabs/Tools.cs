@@ -24,6 +24,7 @@ public static class Tools
         GameObject canvas = Obj("Options", null, typeof(Canvas));
         Label("Text-Options", canvas, "Options");
         Button("CloseOptions", canvas, canvas, "SetActive", false);
+        LoadSavePrefab.ResetPanel(canvas);
         return canvas;
     }
 }
