@@ -22,6 +22,7 @@ public static class Commands
             case "leave": WithObject(rest, go => Engine.Leave(GameManager.instance.player, go)); break;
             case "move": Engine.Move(Number(words[1]), Number(words[2]), 1f); break;
             case "wait": Engine.Wait(Number(words[1])); break;
+            case "sleep": System.Threading.Thread.Sleep((int)(Number(words[1]) * 1000)); break;
             case "send": Send(words); break;
             case "show": Console.Write(Screen()); break;
             case "quit": Application.Quit(); break;
@@ -33,7 +34,8 @@ public static class Commands
 
     static void WithObject(string name, Action<GameObject> act)
     {
-        GameObject go = GameObject.Find(name);
+        // of the active objects with that name, the one on screen: the one the player sees
+        GameObject go = UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.name == name).OrderBy(g => !Engine.OnScreen(g)).FirstOrDefault();
         if (go == null) Console.WriteLine("no active object named " + name);
         else if (!Engine.OnScreen(go)) Console.WriteLine(name + " is off screen");
         else act(go);
