@@ -13,6 +13,7 @@ public static class Game
         PlayerPrefab.Register();
         DialogueManagerPrefab.Register();
         LoadSavePrefab.Register();
+        ShopMenus.Register();
     }
 
     public static void Start()
