@@ -328,11 +328,16 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Exception inner = e.InnerException ?? e;
-                Errors.Add(inner);
-                Console.Error.WriteLine(inner);
+                Log(e.InnerException ?? e);
             }
             return true;
+        }
+
+        // An exception in game code is shown and the frame goes on, as Unity's console does.
+        internal static void Log(Exception e)
+        {
+            Errors.Add(e);
+            Console.Error.WriteLine(e);
         }
 
         /// <summary>A message by name to any object (a conversation calling an asset's method).</summary>

@@ -30,7 +30,11 @@ namespace UnityEngine.Events
         {
             foreach (PersistentCall call in persistent.ToArray())
                 if (call.Target != null) Engine.Call(call.Target, call.Method, call.Argument ?? (args.Length > 0 ? args[0] : null));
-            foreach (Delegate d in listeners.ToArray()) d.DynamicInvoke(args);
+            foreach (Delegate d in listeners.ToArray())
+            {
+                try { d.DynamicInvoke(args); }
+                catch (TargetInvocationException e) { Engine.Log(e.InnerException ?? e); }
+            }
         }
     }
 
