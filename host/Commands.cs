@@ -16,7 +16,7 @@ public static class Commands
         string rest = string.Join(" ", words.Skip(1));
         switch (verb)
         {
-            case "click": WithObject(rest, Engine.Click); break;
+            case "click": Tap(rest); break;
             case "hold": WithObject(rest, go => Engine.Hold(go, 0.5f)); break;
             case "touch": WithObject(rest, go => Engine.Touch(GameManager.instance.player, go)); break;
             case "leave": WithObject(rest, go => Engine.Leave(GameManager.instance.player, go)); break;
@@ -30,6 +30,15 @@ public static class Commands
     }
 
     static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    // A tap on a button known by its name or, as the copies of one button in a list are, by its label.
+    static void Tap(string name)
+    {
+        GameObject labelled = UnityEngine.Object.FindObjectsOfType<Selectable>().Select(b => b.gameObject).FirstOrDefault(g => Engine.OnScreen(g)
+            && (g.GetComponentsInChildren<TMP_Text>().Any(t => t.text == name) || g.GetComponentsInChildren<Text>().Any(t => t.text == name)));
+        if (GameObject.Find(name) == null && labelled != null) Engine.Click(labelled);
+        else WithObject(name, Engine.Click);
+    }
 
     static void WithObject(string name, Action<GameObject> act)
     {
@@ -74,6 +83,7 @@ public static class Commands
                 .Select(b => b.IsInteractable() ? b.name : "(" + b.name + ")").ToArray();
             if (buttons.Length > 0) shown += "  [" + string.Join("] [", buttons) + "]" + Environment.NewLine;
         }
+        shown += Minimap.Screen();
         return shown;
     }
 }

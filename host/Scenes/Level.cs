@@ -21,6 +21,7 @@ public static class Level
         GameObject follow = Obj("MainCameraPlayerFollow", container, typeof(Camera2DFollow));
         Obj("Main Camera", follow, typeof(Camera)).tag = "MainCamera";
         Fog(fogKey);
+        Minimap.Build(follow);
     }
 
     // The fog over the level's map, a tile a cell; FogManager clears it around the player.
