@@ -14,6 +14,7 @@ public static class Game
         DialogueManagerPrefab.Register();
         LoadSavePrefab.Register();
         ShopMenus.Register();
+        NapsAndHints.Register();
     }
 
     public static void Start()

@@ -20,6 +20,7 @@ public static class DialogueManagerPrefab
         LoadSavePrefab.Hud(hud);
         Obj("NotificationCanvas", manager, typeof(Canvas));
         ShopMenus.Build(manager);
+        NapsAndHints.Hud(hud);
         return manager;
     }
 }

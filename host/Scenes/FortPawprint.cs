@@ -11,5 +11,6 @@ public static class FortPawprint
         Level.Exit("TStoFP", "Title Screen", "", -10, 0, "right").GetComponentInChildren<CircleCollider2D>().enabled = false;
         Level.Exit("FPtoTY", "The Yard", "TYtoFP", 10, 0);
         Shopkeeper.Build(3, 2);
+        Beds.Build("Nugget's Bed", -4, 6, "TStoFP");
     }
 }
