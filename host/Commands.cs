@@ -33,7 +33,9 @@ public static class Commands
 
     static void WithObject(string name, Action<GameObject> act)
     {
-        GameObject go = GameObject.Find(name);
+        // of several active objects with that name (talk buttons), the one on screen, as the player sees it
+        GameObject go = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
+            .Where(g => g.name == name).OrderBy(g => !Engine.OnScreen(g)).FirstOrDefault();
         if (go == null) Console.WriteLine("no active object named " + name);
         else if (!Engine.OnScreen(go)) Console.WriteLine(name + " is off screen");
         else act(go);
@@ -52,17 +54,29 @@ public static class Commands
         Engine.Step();
     }
 
-    /// <summary>The screen as text: the active scene, the player's cat and party, then every text on screen.</summary>
+    // the cat's sprites face left as drawn; turned right, their container is mirrored
+    static string Facing(GameObject player)
+    {
+        PlayerSpritePicker sprites = player.GetComponentInChildren<PlayerSpritePicker>();
+        return sprites == null ? "" : sprites.transform.localScale.x < 0 ? " facing right" : " facing left";
+    }
+
+    /// <summary>The screen as text: the active scene, the player's cat and party, the world's changes and the notes
+    /// found, then every text on screen.</summary>
     public static string Screen()
     {
         string shown = "scene: " + SceneManager.GetActiveScene().name + Environment.NewLine;
         GameObject player = GameManager.instance == null ? null : GameManager.instance.player;
         if (player != null && player.activeInHierarchy)
-            shown += "player: " + player.transform.position + " layer " + LayerMask.LayerToName(player.layer) + Environment.NewLine;
+            shown += "player: " + player.transform.position + " layer " + LayerMask.LayerToName(player.layer) + Facing(player) + Environment.NewLine;
         if (CurrentGameState.combatants.Count > 0)
             shown += "party: " + string.Join(", ", CurrentGameState.combatants.Select(c => c.Name + " Lv" + c.Level + " HP " + c.Health + "/" + c.MaxHealth + " EP " + c.Effort + "/" + c.MaxEffort))
                 + "; shinies " + CurrentGameState.shinies + Environment.NewLine
                 + "items: " + string.Join(", ", CurrentGameState.inventory.Where(i => i.Value > 0).Select(i => i.Key.Name + " x" + i.Value)) + Environment.NewLine;
+        if (CurrentGameState.GeneralChanges.ContainsValue(true))
+            shown += "changes: " + string.Join(", ", CurrentGameState.GeneralChanges.Where(c => c.Value).Select(c => c.Key)) + Environment.NewLine;
+        if (CurrentGameState.Notes.ContainsValue(true))
+            shown += "notes: " + string.Join(", ", CurrentGameState.Notes.Where(n => n.Value).Select(n => n.Key.getName())) + Environment.NewLine;
         foreach (Canvas canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
         {
             if (canvas.transform.parent != null && canvas.transform.parent.GetComponentInParent<Canvas>() != null) continue;

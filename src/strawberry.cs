@@ -15,7 +15,7 @@ public class strawberry : Interactable
             int healingAmount = (int)(save.MaxHealth / 50f);
             save.Health += healingAmount;
             GameObject go = Instantiate((GameObject)Resources.Load("Tools/NotificationText"));
-            go.GetComponent<Text>().text = "+" + healingAmount + "HP";
+            go.GetComponent<TMPro.TextMeshProUGUI>().text = "+" + healingAmount + "HP";
             go.transform.SetParent(GameObject.Find("NotificationCanvas").transform, false);
         }
         Destroy(gameObject);

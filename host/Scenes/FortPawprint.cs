@@ -8,7 +8,8 @@ public static class FortPawprint
     {
         Level.Common("fp");
         // where a new game starts: no way back through it
-        Level.Exit("TStoFP", "Title Screen", "", -10, 0, "right").GetComponentInChildren<CircleCollider2D>().enabled = false;
-        Level.Exit("FPtoTY", "The Yard", "TYtoFP", 10, 0);
+        Level.Exit("TStoFP", "Title Screen", "", -10, 0).GetComponentInChildren<CircleCollider2D>().enabled = false;
+        Level.Exit("FPtoTY", "The Yard", "TYtoFP", 10, 0, "right");
+        Traversal.FortPawprint();
     }
 }

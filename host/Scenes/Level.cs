@@ -36,7 +36,8 @@ public static class Level
                 fog.Get<Tilemap>().SetTile(new Vector3Int(x, y, 0), tile);
     }
 
-    // An exit (tag LevelExit) named for where the player arrives, leading to the paired exit of another scene.
+    // An exit (tag LevelExit) named for where the player arrives, leading to the paired exit of another scene. Its arrow
+    // points the way out (direction); the player starts inside of it.
     public static GameObject Exit(string name, string pairedScene, string pairedExit, float x, float y, string direction = "left")
     {
         GameObject exit = Obj(name, null).At(x, y);
@@ -56,6 +57,7 @@ public static class Level
         levelExit.SceneTransitionObject = transition;
         levelExit.Fader = transition;
         levelExit.StartPoint = root.transform.Find("StartPoint").gameObject;
+        levelExit.Arrow = Obj("Arrow", trigger, typeof(SpriteRenderer));
         return exit;
     }
 }

@@ -7,6 +7,7 @@ public static class TheYard
     public static void Build()
     {
         Level.Common("ww");
-        Level.Exit("TYtoFP", "Fort Pawprint", "FPtoTY", -10, 0, "right");
+        Level.Exit("TYtoFP", "Fort Pawprint", "FPtoTY", -10, 0);
+        Traversal.TheYard();
     }
 }

@@ -60,7 +60,8 @@ namespace UnityEngine
     {
         // Unity's built-in layers, then the project's own.
         static readonly string[] layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
-            "LayerTransition", "Jumping", "MinimapIcons", "Minimap Over Fog", "Level1", "Level2", "Level3", "Level4" };
+            "LayerTransition", "Jumping", "MinimapIcons", "Minimap Over Fog", "Level1", "Level2", "Level3", "Level4",
+            "Walls", "Walls1" };
 
         public static int NameToLayer(string layerName) { return Array.IndexOf(layers, layerName); }
 
