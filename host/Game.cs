@@ -12,6 +12,8 @@ public static class Game
         Tools.Register();
         PlayerPrefab.Register();
         DialogueManagerPrefab.Register();
+        LoadSavePrefab.Register();
+        ShopMenus.Register();
         Traversal.Register();
     }
 

@@ -17,8 +17,10 @@ public static class DialogueManagerPrefab
         Engine.Shows(top.Get<Animator>(), "up", "down");
         GameObject saving = Obj("SaveGraphic", hud, typeof(Animator), typeof(GeneralFunctions));
         Engine.OnAnimation(saving.Get<Animator>(), "Saved", 1f, "Saved");
+        LoadSavePrefab.Hud(hud);
         Obj("NotificationCanvas", manager, typeof(Canvas));
         Traversal.NotesCanvas(manager);
+        ShopMenus.Build(manager);
         return manager;
     }
 }

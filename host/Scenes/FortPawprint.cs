@@ -10,6 +10,7 @@ public static class FortPawprint
         // where a new game starts: no way back through it
         Level.Exit("TStoFP", "Title Screen", "", -10, 0).GetComponentInChildren<CircleCollider2D>().enabled = false;
         Level.Exit("FPtoTY", "The Yard", "TYtoFP", 10, 0, "right");
+        Shopkeeper.Build(3, 2);
         Traversal.FortPawprint();
     }
 }

@@ -18,7 +18,7 @@ public static class Traversal
     {
         Pickup("Jackhammer", "item-fp-1", -4, 3).GivesItemName = "Jackhammer";
         Pickup("Orders", "note-fp-1", -4, -3).GivesNote = "Fort Pawprint Orders";
-        Boulder("boulder-fp-1", 3, 3);
+        Boulder("boulder-fp-1", 0, 5);
         Ledge("jump-fp-1", 3, -3);
     }
 
