@@ -15,6 +15,7 @@ public static class Game
         LoadSavePrefab.Register();
         ShopMenus.Register();
         NapsAndHints.Register();
+        Traversal.Register();
     }
 
     public static void Start()
