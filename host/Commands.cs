@@ -16,12 +16,13 @@ public static class Commands
         string rest = string.Join(" ", words.Skip(1));
         switch (verb)
         {
-            case "click": WithObject(rest, Engine.Click); break;
+            case "click": Tap(rest); break;
             case "hold": WithObject(rest, go => Engine.Hold(go, 0.5f)); break;
             case "touch": WithObject(rest, go => Engine.Touch(GameManager.instance.player, go)); break;
             case "leave": WithObject(rest, go => Engine.Leave(GameManager.instance.player, go)); break;
             case "move": Engine.Move(Number(words[1]), Number(words[2]), 1f); break;
             case "wait": Engine.Wait(Number(words[1])); break;
+            case "sleep": System.Threading.Thread.Sleep((int)(Number(words[1]) * 1000)); break;
             case "send": Send(words); break;
             case "show": Console.Write(Screen()); break;
             case "quit": Application.Quit(); break;
@@ -31,9 +32,20 @@ public static class Commands
 
     static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+    // A tap on a button known by its name or, as the copies of one button in a list are, by its label.
+    static void Tap(string name)
+    {
+        GameObject labelled = UnityEngine.Object.FindObjectsOfType<Selectable>().Select(b => b.gameObject).FirstOrDefault(g => Engine.OnScreen(g)
+            && (g.GetComponentsInChildren<TMP_Text>().Any(t => t.text == name) || g.GetComponentsInChildren<Text>().Any(t => t.text == name)));
+        if (GameObject.Find(name) == null && labelled != null) Engine.Click(labelled);
+        else WithObject(name, Engine.Click);
+    }
+
     static void WithObject(string name, Action<GameObject> act)
     {
-        GameObject go = GameObject.Find(name);
+        // of the active objects with that name, the one on screen: the one the player sees; a path ("Parent/Child") names one
+        GameObject go = name.Contains("/") ? GameObject.Find(name)
+            : UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.name == name).OrderBy(g => !Engine.OnScreen(g)).FirstOrDefault();
         if (go == null) Console.WriteLine("no active object named " + name);
         else if (!Engine.OnScreen(go)) Console.WriteLine(name + " is off screen");
         else act(go);
@@ -52,17 +64,29 @@ public static class Commands
         Engine.Step();
     }
 
-    /// <summary>The screen as text: the active scene, the player's cat and party, then every text on screen.</summary>
+    // the cat's sprites face left as drawn; turned right, their container is mirrored
+    static string Facing(GameObject player)
+    {
+        PlayerSpritePicker sprites = player.GetComponentInChildren<PlayerSpritePicker>();
+        return sprites == null ? "" : sprites.transform.localScale.x < 0 ? " facing right" : " facing left";
+    }
+
+    /// <summary>The screen as text: the active scene, the player's cat and party, the world's changes and the notes
+    /// found, then every text on screen.</summary>
     public static string Screen()
     {
         string shown = "scene: " + SceneManager.GetActiveScene().name + Environment.NewLine;
         GameObject player = GameManager.instance == null ? null : GameManager.instance.player;
         if (player != null && player.activeInHierarchy)
-            shown += "player: " + player.transform.position + " layer " + LayerMask.LayerToName(player.layer) + Environment.NewLine;
+            shown += "player: " + player.transform.position + " layer " + LayerMask.LayerToName(player.layer) + Facing(player) + Environment.NewLine;
         if (CurrentGameState.combatants.Count > 0)
             shown += "party: " + string.Join(", ", CurrentGameState.combatants.Select(c => c.Name + " Lv" + c.Level + " HP " + c.Health + "/" + c.MaxHealth + " EP " + c.Effort + "/" + c.MaxEffort))
                 + "; shinies " + CurrentGameState.shinies + Environment.NewLine
                 + "items: " + string.Join(", ", CurrentGameState.inventory.Where(i => i.Value > 0).Select(i => i.Key.Name + " x" + i.Value)) + Environment.NewLine;
+        if (CurrentGameState.GeneralChanges.ContainsValue(true))
+            shown += "changes: " + string.Join(", ", CurrentGameState.GeneralChanges.Where(c => c.Value).Select(c => c.Key)) + Environment.NewLine;
+        if (CurrentGameState.Notes.ContainsValue(true))
+            shown += "notes: " + string.Join(", ", CurrentGameState.Notes.Where(n => n.Value).Select(n => n.Key.getName())) + Environment.NewLine;
         foreach (Canvas canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
         {
             if (!canvas.enabled || (canvas.transform.parent != null && canvas.transform.parent.GetComponentInParent<Canvas>() != null)) continue;
@@ -77,6 +101,7 @@ public static class Commands
                 .Select(b => b.IsInteractable() ? b.name : "(" + b.name + ")").ToArray();
             if (buttons.Length > 0) shown += "  [" + string.Join("] [", buttons) + "]" + Environment.NewLine;
         }
+        shown += Minimap.Screen();
         return shown;
     }
 }

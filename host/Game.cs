@@ -12,6 +12,10 @@ public static class Game
         Tools.Register();
         PlayerPrefab.Register();
         DialogueManagerPrefab.Register();
+        LoadSavePrefab.Register();
+        ShopMenus.Register();
+        NapsAndHints.Register();
+        Traversal.Register();
         Combat.Register();
     }
 
