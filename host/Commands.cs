@@ -63,6 +63,7 @@ public static class Commands
             shown += "party: " + string.Join(", ", CurrentGameState.combatants.Select(c => c.Name + " Lv" + c.Level + " HP " + c.Health + "/" + c.MaxHealth + " EP " + c.Effort + "/" + c.MaxEffort))
                 + "; shinies " + CurrentGameState.shinies + Environment.NewLine
                 + "items: " + string.Join(", ", CurrentGameState.inventory.Where(i => i.Value > 0).Select(i => i.Key.Name + " x" + i.Value)) + Environment.NewLine;
+        shown += Conversation.Shown() + Music.Shown();
         foreach (Canvas canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
         {
             if (canvas.transform.parent != null && canvas.transform.parent.GetComponentInParent<Canvas>() != null) continue;

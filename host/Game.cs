@@ -12,6 +12,7 @@ public static class Game
         Tools.Register();
         PlayerPrefab.Register();
         DialogueManagerPrefab.Register();
+        Conversation.Register();
     }
 
     public static void Start()

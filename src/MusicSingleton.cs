@@ -86,6 +86,7 @@ public class MusicSingleton : MonoBehaviour
            }
            else if (instance.FadingMusic){
             Destroy(instance.gameObject);
+            instance = this;
            }
            else {
            Destroy(gameObject);
@@ -124,7 +125,7 @@ public class MusicSingleton : MonoBehaviour
        if(FadingMusic){
             float CurrentParamaterValue;
             float LABEL;
-            Music.getParameterByName("Parameter 1", out CurrentParamaterValue, out LABEL);
+            Music.getParameterByName("Music Fade", out CurrentParamaterValue, out LABEL);
            if(CurrentParamaterValue < FadeMusicMax){
                FadeMusic();
            }

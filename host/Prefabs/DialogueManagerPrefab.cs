@@ -18,6 +18,7 @@ public static class DialogueManagerPrefab
         GameObject saving = Obj("SaveGraphic", hud, typeof(Animator), typeof(GeneralFunctions));
         Engine.OnAnimation(saving.Get<Animator>(), "Saved", 1f, "Saved");
         Obj("NotificationCanvas", manager, typeof(Canvas));
+        Conversation.Hud(manager);
         return manager;
     }
 }

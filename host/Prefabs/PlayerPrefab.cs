@@ -41,6 +41,7 @@ public static class PlayerPrefab
         GameObject body = Parts(container);
         body.AddComponent<Animator>();
         body.AddComponent<PlayerAnimationBody>().IsPlayer = true;
+        Conversation.CatButton(player);
         return player;
     }
 

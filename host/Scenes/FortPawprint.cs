@@ -10,5 +10,6 @@ public static class FortPawprint
         // where a new game starts: no way back through it
         Level.Exit("TStoFP", "Title Screen", "", -10, 0, "right").GetComponentInChildren<CircleCollider2D>().enabled = false;
         Level.Exit("FPtoTY", "The Yard", "TYtoFP", 10, 0);
+        Music.Player("MusicPlayer", "event:/Music/Fort Pawprint");
     }
 }

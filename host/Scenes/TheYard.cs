@@ -8,5 +8,6 @@ public static class TheYard
     {
         Level.Common("ww");
         Level.Exit("TYtoFP", "Fort Pawprint", "FPtoTY", -10, 0, "right");
+        Conversation.Yard();
     }
 }

@@ -1,6 +1,8 @@
 // Stand-in for FMOD for Unity (FMODUnity, 2.0/2.1 era with string event paths): RuntimeManager and StudioEventEmitter.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using FMOD.Studio;
 using UnityEngine;
 
@@ -21,9 +23,14 @@ namespace FMODUnity
         }
     }
 
+    public enum EmitterGameEvent { None, ObjectStart }
+
     public class StudioEventEmitter : MonoBehaviour
     {
         public string Event = "";
+
+        // The inspector's "Play Event": when the emitter plays by itself.
+        public EmitterGameEvent PlayEvent = EmitterGameEvent.None;
 
         // The parameters set on the emitter, given to each instance it plays.
         readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
@@ -40,6 +47,11 @@ namespace FMODUnity
             instance.start();
         }
 
+        void Start()
+        {
+            if (PlayEvent == EmitterGameEvent.ObjectStart) Play();
+        }
+
         public void SetParameter(string name, float value, bool ignoreseekspeed = false)
         {
             parameters[name] = value;
@@ -52,5 +64,13 @@ namespace FMODUnity
     {
         // The event path of every instance started and every one-shot played, in order.
         public static readonly List<string> Events = new List<string>();
+
+        // What an instance plays now, with its parameters ("event:/Music/Title (Music Fade 0)"); null when it is not playing.
+        public static string Playing(EventInstance instance)
+        {
+            if (instance.state == null || !instance.state.playing) return null;
+            if (instance.state.parameters.Count == 0) return instance.state.path;
+            return instance.state.path + " (" + string.Join(", ", instance.state.parameters.Select(p => p.Key + " " + p.Value.ToString(CultureInfo.InvariantCulture))) + ")";
+        }
     }
 }

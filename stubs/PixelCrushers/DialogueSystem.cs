@@ -26,6 +26,14 @@ namespace PixelCrushers.DialogueSystem
                     return value is string s && string.Equals(s, "true", StringComparison.OrdinalIgnoreCase);
                 }
             }
+
+            // As Lua writes the value: true, 3, text, nil.
+            public override string ToString()
+            {
+                if (value == null) return "nil";
+                if (value is bool b) return b ? "true" : "false";
+                return Convert.ToString(value, CultureInfo.InvariantCulture);
+            }
         }
     }
 
@@ -106,8 +114,13 @@ namespace PixelCrushers.DialogueSystem
             return quests.TryGetValue(questName, out quest) && quest.entries.Count > 0 ? quest.entries.Keys.Max() : 0;
         }
 
-        // An entry's text is database content, which the project does not have: the field is nil, read as "".
-        public static string GetQuestEntry(string questName, int entryNumber) { return ""; }
+        // An entry's text is database content, which the project does not have: what the host registered
+        // (QuestDatabase), else the field is nil, read as "".
+        public static string GetQuestEntry(string questName, int entryNumber)
+        {
+            string text;
+            return QuestDatabase.entries.TryGetValue(questName + "#" + entryNumber, out text) ? text : "";
+        }
 
         public static QuestState GetQuestEntryState(string questName, int entryNumber)
         {
@@ -127,6 +140,14 @@ namespace PixelCrushers.DialogueSystem
         {
             SetQuestEntryState(questName, (int)entryNumber, StringToState(state));
         }
+    }
+
+    // Only the host and the tests call this: the quest entries' texts, content of the conversation database.
+    public static class QuestDatabase
+    {
+        internal static readonly Dictionary<string, string> entries = new Dictionary<string, string>();
+
+        public static void Entry(string questName, int entryNumber, string text) { entries[questName + "#" + entryNumber] = text; }
     }
 
     public enum DatabaseResetOptions { KeepAllLoaded }
