@@ -86,6 +86,7 @@ public static class Commands
             shown += "changes: " + string.Join(", ", CurrentGameState.GeneralChanges.Where(c => c.Value).Select(c => c.Key)) + Environment.NewLine;
         if (CurrentGameState.Notes.ContainsValue(true))
             shown += "notes: " + string.Join(", ", CurrentGameState.Notes.Where(n => n.Value).Select(n => n.Key.getName())) + Environment.NewLine;
+        shown += Conversation.Shown() + Music.Shown();
         foreach (Canvas canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
         {
             if (canvas.transform.parent != null && canvas.transform.parent.GetComponentInParent<Canvas>() != null) continue;

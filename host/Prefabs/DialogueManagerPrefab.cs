@@ -22,6 +22,7 @@ public static class DialogueManagerPrefab
         Traversal.NotesCanvas(manager);
         ShopMenus.Build(manager);
         NapsAndHints.Hud(hud);
+        Conversation.Hud(manager);
         return manager;
     }
 }

@@ -42,6 +42,7 @@ public static class PlayerPrefab
         body.AddComponent<Animator>();
         body.AddComponent<PlayerAnimationBody>().IsPlayer = true;
         PlayerWalking.Add(player, body);
+        Conversation.CatButton(player);
         return player;
     }
 

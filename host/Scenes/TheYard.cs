@@ -10,5 +10,6 @@ public static class TheYard
         Level.Exit("TYtoFP", "Fort Pawprint", "FPtoTY", -10, 0);
         Traversal.TheYard();
         Beds.Build("Pipe Dreams", 4, 6, "TYtoFP");
+        Conversation.Yard();
     }
 }
