@@ -135,7 +135,7 @@ public class ConversationTests : Play
     {
         NewGame();
         int pressed = 0;
-        GameObject button = Make.Obj("Button-FastTravel", Find("HUD"), typeof(Button));
+        GameObject button = Find("Button-FastTravel");
         button.GetComponent<Button>().onClick.AddListener(() => pressed++);
         Do("wait 0.1", "send ConversationEvents DisableFastTravel");
         Assert.False(button.GetComponent<Button>().interactable);

@@ -13,8 +13,7 @@ public abstract class Play : Fresh
 
     protected static bool OnScreen(string name)
     {
-        GameObject go = GameObject.Find(name);
-        return go != null && Engine.OnScreen(go);
+        return Object.FindObjectsOfType<GameObject>().Any(go => go.name == name && Engine.OnScreen(go));
     }
 
     protected static string Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
