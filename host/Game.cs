@@ -16,6 +16,7 @@ public static class Game
         ShopMenus.Register();
         NapsAndHints.Register();
         Traversal.Register();
+        Conversation.Register();
         Combat.Register();
     }
 

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using static Make;
 
 // What a battle loads from Resources: the transition, the battle UI with the cats ("Tools/CombatBits"), the combat
-// animations, the damage texts, the status icons and the battle music.
+// animations, the damage texts and the status icons.
 public static class Combat
 {
     static readonly string[] stats = { "Strength", "Finesse", "Speed", "Defense", "Charm", "Courage" };
@@ -18,7 +18,6 @@ public static class Combat
 
     public static void Register()
     {
-        Engine.Asset("ConversationEvents", () => new ConversationEvents());
         Engine.Asset("Tools/CombatTransition", Transition);
         Engine.Asset("Tools/CombatBits", Bits);
         Engine.Asset("Tools/EffortIncreaseText", () => Fading(Obj("EffortIncreaseText", null, typeof(Text)), null, 1.5f));
@@ -38,8 +37,6 @@ public static class Combat
             foreach (string change in new[] { "+", "-", " Up", " Down" }) Icon(stat + change);
         foreach (string stat in new[] { "Strength", "Charm", "Speed" })
             Engine.Asset("UI Prefabs/Icon_" + stat, () => Obj("Icon_" + stat, null, typeof(Image)));
-        foreach (string music in new[] { "BattleMusic", "BattleMusicYard", "MinibossMusic", "BossMusic", "BossMusicBullDozer", "BossMusicJackHammer" })
-            Engine.Asset("Tools/" + music, () => Music(music, "event:/Music/" + music));
     }
 
     // The fade to battle: its clip moves the cats onto the battle field.
@@ -236,12 +233,5 @@ public static class Combat
         go.AddComponent<GeneralFunctions>();
         Engine.OnAnimation(go.Get<Animator>(), trigger, seconds, "DestroySelf");
         return go;
-    }
-
-    static GameObject Music(string name, string soundEvent)
-    {
-        GameObject music = Obj(name, null, typeof(StudioEventEmitter), typeof(MusicSingleton));
-        music.Get<StudioEventEmitter>().Event = soundEvent;
-        return music;
     }
 }
