@@ -24,6 +24,7 @@ public static class Commands
             case "wait": Engine.Wait(Number(words[1])); break;
             case "sleep": System.Threading.Thread.Sleep((int)(Number(words[1]) * 1000)); break;
             case "send": Send(words); break;
+            case "type": Type(words[1], string.Join(" ", words.Skip(2))); break;
             case "show": Console.Write(Screen()); break;
             case "quit": Application.Quit(); break;
             default: Console.WriteLine("unknown command: " + verb); break;
@@ -50,6 +51,17 @@ public static class Commands
         else act(go);
     }
 
+    // type NAME TEXT: into the input field NAME, or the option TEXT picked in the dropdown NAME (its caption shows it).
+    static void Type(string name, string text)
+    {
+        WithObject(name, go =>
+        {
+            if (go.GetComponent<InputField>() != null) go.GetComponent<InputField>().text = text;
+            else if (go.GetComponent<Dropdown>() != null && go.GetComponent<Dropdown>().options.Any(o => o.text == text)) go.GetComponentInChildren<Text>().text = text;
+            else Console.WriteLine(name + " takes no " + text);
+        });
+    }
+
     // send NAME METHOD [ARG]: NAME is an asset (such as ConversationEvents) or an active object.
     static void Send(string[] words)
     {
@@ -70,6 +82,9 @@ public static class Commands
         GameObject player = GameManager.instance == null ? null : GameManager.instance.player;
         if (player != null && player.activeInHierarchy)
             shown += "player: " + player.transform.position + " layer " + LayerMask.LayerToName(player.layer) + Environment.NewLine;
+        string[] worn = player == null ? new string[0] : player.GetComponentsInChildren<SpriteRenderer>()
+            .Where(r => r.sprite != null && (r.name == "Headwear" || r.name.StartsWith("Bodywear"))).Select(r => r.name + " " + r.sprite.name).ToArray();
+        if (worn.Length > 0) shown += "player wears: " + string.Join(", ", worn) + Environment.NewLine;
         if (CurrentGameState.combatants.Count > 0)
             shown += "party: " + string.Join(", ", CurrentGameState.combatants.Select(c => c.Name + " Lv" + c.Level + " HP " + c.Health + "/" + c.MaxHealth + " EP " + c.Effort + "/" + c.MaxEffort))
                 + "; shinies " + CurrentGameState.shinies + Environment.NewLine

@@ -15,6 +15,7 @@ public static class Game
         LoadSavePrefab.Register();
         ShopMenus.Register();
         NapsAndHints.Register();
+        Menus.Register();
     }
 
     public static void Start()

@@ -19,6 +19,7 @@ public static class DialogueManagerPrefab
         Engine.OnAnimation(saving.Get<Animator>(), "Saved", 1f, "Saved");
         LoadSavePrefab.Hud(hud);
         Obj("NotificationCanvas", manager, typeof(Canvas));
+        Menus.Build(manager, top);
         ShopMenus.Build(manager);
         NapsAndHints.Hud(hud);
         return manager;

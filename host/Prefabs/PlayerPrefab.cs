@@ -41,6 +41,7 @@ public static class PlayerPrefab
         GameObject body = Parts(container);
         body.AddComponent<Animator>();
         body.AddComponent<PlayerAnimationBody>().IsPlayer = true;
+        Menus.OnCat(body);
         return player;
     }
 
@@ -58,7 +59,7 @@ public static class PlayerPrefab
             Obj(part + "Pattern", parent, typeof(SpriteRenderer));
         }
         Obj("face", head, typeof(SpriteRenderer), typeof(Animator), typeof(ExpressionHandler));
-        Obj("Headwear", head, typeof(SpriteRenderer));
+        Obj("Headwear", head.transform.Find("head").gameObject, typeof(SpriteRenderer), typeof(Headwear));
         return body;
     }
 }

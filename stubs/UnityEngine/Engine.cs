@@ -465,12 +465,18 @@ namespace UnityEngine
             PointerEventData data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
             Press(go, data, true);
             Press(go, data, false);
+            Clicked(go);
+            Step();
+        }
+
+        // a press and release on one object is a click, however long it was held
+        static void Clicked(GameObject go)
+        {
             foreach (Component c in go.components.ToArray())
             {
                 if (c is Button b && b.IsInteractable()) b.onClick.Invoke();
                 else if (c is Toggle t && t.IsInteractable()) t.isOn = t.group == null ? !t.isOn : true;
             }
-            Step();
         }
 
         /// <summary>Press on an object, keep it held for the given time, release.</summary>
@@ -481,6 +487,7 @@ namespace UnityEngine
             Press(go, data, true);
             Wait(seconds);
             Press(go, data, false);
+            Clicked(go);
             Step();
         }
 
