@@ -16,6 +16,7 @@ public static class Game
         ShopMenus.Register();
         NapsAndHints.Register();
         Menus.Register();
+        Traversal.Register();
     }
 
     public static void Start()

@@ -85,7 +85,7 @@ public static class CharacterCanvas
         buttons.menu = menu;
         buttons.equipType = equipType;
         buttons.TargetCloser = closer;
-        Label("Text-" + name.Substring(7), slot, name.Substring(7));
+        Label(name.Substring(7) + "Name", slot, name.Substring(7));
         return slot;
     }
 

@@ -11,7 +11,12 @@ using static Make;
 // and the stat pop-up the menus show; and, on the player's cat, the hold that raises the top menu.
 public static class Menus
 {
-    static readonly string[] notes = { "FortPawprintOrders", "HowToBeACat", "CoriandersBlend", "ShopScript", "ReginaldsDreamDiary" };
+    // the notes to find, by their factory keys (ConcreteNote)
+    static readonly string[] notes = { "FortPawprintOrders", "HowToBeACat", "CoriandersBlend", "ShopScript", "ReginaldsDreamDiary",
+        "FetchNotesPage1", "FetchNotesPage2", "FetchNotesPage3", "FetchNotesPage4", "FetchNotesPage5", "TheCorvidCommonwealth",
+        "BarkplugsPlans", "ExistenceOfTheCaticorn", "TheOrderOfTheCaticorn", "CaticornAndTheWoods", "TroubleAtTheTallHouse",
+        "AnExtraVest", "BullDozersLoveNote", "ExpandingTheNapNetwork", "EngineTroubles", "DiaryPage", "JackHammersLoveLetter",
+        "LaketailsResortPlan", "JackHammersLog" };
 
     public static void Register()
     {

@@ -4,19 +4,17 @@ using UnityEngine;
 using UnityEngine.UI;
 using static Make;
 
-// The nap and nap-network prefabs (UI Prefabs), the nap music, the notification text, the game hints with their
+// The nap and nap-network prefabs (UI Prefabs), the nap music, the game hints with their
 // panel, and the HUD's part: the hint manager and the fast-travel button.
 public static class NapsAndHints
 {
     public static void Register()
     {
-        Engine.Asset("ConversationEvents", () => new ConversationEvents { name = "ConversationEvents" });
         Engine.Asset("UI Prefabs/SleepCanvas", SleepCanvas);
         Engine.Asset("UI Prefabs/NapNetwork", NapNetwork);
         Engine.Asset("UI Prefabs/NapNetworkButton", NapNetworkButton);
         Engine.Asset("UI Prefabs/NapNetworkTransition", NapNetworkTransition);
         Engine.Asset("Tools/Nap", () => Music("event:/Music/Nap"));
-        Engine.Asset("Tools/NotificationText", NotificationText);
         Engine.Asset("Tools/GameHintPanel", GameHintPanel);
         Hint("Moving", 1, "Getting around", "Hold the pointer where you want your cat to go.");
         Hint("Minimap", 2, "The minimap", "The map fills in as you explore. Zoom it with + and -.");
@@ -55,13 +53,6 @@ public static class NapsAndHints
         GameObject music = Obj("Nap", null, typeof(StudioEventEmitter), typeof(MusicSingleton));
         music.Get<StudioEventEmitter>().Event = musicEvent;
         return music;
-    }
-
-    static GameObject NotificationText()
-    {
-        GameObject text = Obj("NotificationText", null, typeof(TextMeshProUGUI), typeof(Animator), typeof(GeneralFunctions));
-        Engine.OnAnimation(text.Get<Animator>(), null, 3f, "DestroySelf");
-        return text;
     }
 
     // The clip plays once: sound, refresh, reload the scene, recover (which ends it).

@@ -42,6 +42,7 @@ public static class PlayerPrefab
         body.AddComponent<Animator>();
         body.AddComponent<PlayerAnimationBody>().IsPlayer = true;
         Menus.OnCat(body);
+        PlayerWalking.Add(player, body);
         return player;
     }
 

@@ -7,7 +7,8 @@ public static class TheYard
     public static void Build()
     {
         Level.Common("ww");
-        Level.Exit("TYtoFP", "Fort Pawprint", "FPtoTY", -10, 0, "right");
+        Level.Exit("TYtoFP", "Fort Pawprint", "FPtoTY", -10, 0);
+        Traversal.TheYard();
         Beds.Build("Pipe Dreams", 4, 6, "TYtoFP");
     }
 }
