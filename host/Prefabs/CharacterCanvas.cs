@@ -28,14 +28,11 @@ public static class CharacterCanvas
 
         GameObject closer = Panel("Button-ClosePopUp", canvas, typeof(Button), typeof(CloseParentCanvas));
         Engine.Wire(closer.Get<Button>().onClick, closer.Get<CloseParentCanvas>(), "CloseSpecificMenu");
-        Slot("Button-Ability", canvas, "Ability", "", closer).AddComponent<Animator>();
-        Slot("Button-Headwear", canvas, "Equip", "Headwear", closer).AddComponent<Animator>();
-        Slot("Button-Body", canvas, "Equip", "Body", closer).AddComponent<Animator>();
+        Engine.Shows(Slot("Button-Ability", canvas, "Ability", "", closer).AddComponent<Animator>(), "up", "down");
+        Engine.Shows(Slot("Button-Headwear", canvas, "Equip", "Headwear", closer).AddComponent<Animator>(), "up", "down");
+        Engine.Shows(Slot("Button-Body", canvas, "Equip", "Body", closer).AddComponent<Animator>(), "up", "down");
         GameObject collar = Panel("CollarContainer", canvas);
-        Slot("Button-Collar", collar, "Equip", "Collar", closer);
-        foreach (string slot in new[] { "Slot1", "Slot2", "Slot3" }) Slot("Button-" + slot, collar, "Equip", slot, closer);
-        foreach (string button in new[] { "Button-Ability", "Button-Headwear", "Button-Body" })
-            Engine.Shows(canvas.transform.Find(button).gameObject.Get<Animator>(), "up", "down");
+        foreach (string slot in new[] { "Collar", "Slot1", "Slot2", "Slot3" }) Slot("Button-" + slot, collar, "Equip", slot, closer);
 
         GameObject equipped = Panel("EquippedPanel", canvas, typeof(EquipMenu));
         Obj("Content-Equipment", equipped);

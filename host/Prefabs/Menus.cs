@@ -43,7 +43,7 @@ public static class Menus
     {
         Obj("MenuHolder", Obj("Menus", manager));
         GameObject character = CharacterCanvas.Build(manager);
-        GameObject inventory = Inventory(manager, character.transform.Find("CharacterPanel").gameObject);
+        Inventory(manager, character.transform.Find("CharacterPanel").gameObject);
         GameObject notesCanvas = Notes(manager);
         GameObject buttons = Obj("MenuButtons", top);
         TopButton("Button-Inventory", buttons, top).MenuToOpen = "InvMenu";
@@ -67,7 +67,7 @@ public static class Menus
     public static GameObject Panel(string name, GameObject parent, params Type[] components)
     {
         GameObject go = Obj(name, parent, components);
-        Engine.Shows((go.Get<Animator>() ?? go.AddComponent<Animator>()), "up", "down");
+        Engine.Shows(go.AddComponent<Animator>(), "up", "down");
         return go;
     }
 
@@ -91,7 +91,7 @@ public static class Menus
     }
 
     // The inventory: the tabs and the list, the shinies, the selected item with a use button for each cat, the back button.
-    static GameObject Inventory(GameObject manager, GameObject characterPanel)
+    static void Inventory(GameObject manager, GameObject characterPanel)
     {
         GameObject canvas = Obj("InvCanvas", manager, typeof(Canvas), typeof(InventoryMenu), typeof(CloseOnTapAway));
         canvas.Get<CloseOnTapAway>().transformsToClose.AddRange(new[] { "BackgroundPanel", "ShiniesContainer", "ItemInfoContainer", "InvBackButton" });
@@ -116,7 +116,6 @@ public static class Menus
         }
         GameObject back = Panel("InvBackButton", canvas, typeof(Button));
         Engine.Wire(back.Get<Button>().onClick, canvas.Get<CloseOnTapAway>(), "Close");
-        return canvas;
     }
 
     static GameObject Bar(string name, GameObject parent, string type)
@@ -127,15 +126,14 @@ public static class Menus
         return bar;
     }
 
-    // The notes: a button a note (its title, or "???" while locked), the note's page (title, body, picture) and close.
+    // The notes: a button for each note (its title, or "???" while locked), the note's page (title, body, picture) and close.
     // The list is checked each time the canvas comes up.
     static GameObject Notes(GameObject manager)
     {
         GameObject canvas = Panel("NotesCanvas", manager, typeof(Canvas), typeof(NotesMenu));
         Engine.OnAnimation(canvas.Get<Animator>(), "up", 0f, "CheckAllNotes");
         NotesMenu menu = canvas.Get<NotesMenu>();
-        GameObject body = Obj("NotesBody", canvas, typeof(Animator), typeof(NotesBody));
-        Engine.Shows(body.Get<Animator>(), "up", "down");
+        GameObject body = Panel("NotesBody", canvas, typeof(NotesBody));
         Engine.OnAnimation(body.Get<Animator>(), "down", 0.3f, "ChangeNote");
         menu.Scrollable = body.Get<NotesBody>().Scrollable = Obj("NoteScroll", body, typeof(RectTransform));
         menu.NoteBodyTitle = Tmp("Text-NoteTitle", menu.Scrollable);
