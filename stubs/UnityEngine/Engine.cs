@@ -286,13 +286,20 @@ namespace UnityEngine
             else obj.destroyed = true;
         }
 
+        // Every component of the hierarchy is disabled first, then each is destroyed, as in Unity.
         static void DestroyTree(GameObject go)
         {
-            foreach (Component c in go.components.ToArray()) EndComponent(c);
-            go.destroyed = true;
-            live.Remove(go);
-            touching.RemoveAll(p => p.Key == go || p.Value == go);
-            foreach (Transform child in go.transform.children.ToArray()) DestroyTree(child.gameObject);
+            Component[] all = go.GetComponentsInChildren<Component>(true);
+            Transform[] tree = go.GetComponentsInChildren<Transform>(true);
+            foreach (Component c in all)
+                if (c.enabledCalled && !c.destroyed) { c.enabledCalled = false; Call(c, "OnDisable", null); }
+            foreach (Component c in all) EndComponent(c);
+            foreach (Transform t in tree)
+            {
+                t.gameObject.destroyed = true;
+                live.Remove(t.gameObject);
+                touching.RemoveAll(p => p.Key == t.gameObject || p.Value == t.gameObject);
+            }
         }
 
         static void EndComponent(Component c)
@@ -329,6 +336,10 @@ namespace UnityEngine
             catch (TargetInvocationException e)
             {
                 Log(e.InnerException ?? e);
+            }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException)
+            {
+                Log(e);
             }
             return true;
         }
