@@ -17,6 +17,7 @@ public static class Game
         NapsAndHints.Register();
         Menus.Register();
         Traversal.Register();
+        Conversation.Register();
     }
 
     public static void Start()

@@ -22,6 +22,7 @@ public static class DialogueManagerPrefab
         Menus.Build(manager, top);
         ShopMenus.Build(manager);
         NapsAndHints.Hud(hud);
+        Conversation.Hud(manager);
         return manager;
     }
 }

@@ -43,6 +43,7 @@ public static class PlayerPrefab
         body.AddComponent<PlayerAnimationBody>().IsPlayer = true;
         Menus.OnCat(body);
         PlayerWalking.Add(player, body);
+        Conversation.CatButton(player);
         return player;
     }
 

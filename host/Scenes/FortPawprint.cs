@@ -13,5 +13,6 @@ public static class FortPawprint
         Shopkeeper.Build(3, 2);
         Beds.Build("Nugget's Bed", -4, 6, "TStoFP");
         Traversal.FortPawprint();
+        Music.Player("MusicPlayer", "event:/Music/Fort Pawprint");
     }
 }
