@@ -70,6 +70,7 @@ public static class CharacterCanvas
 
         GameObject cancel = Panel("Cancel", canvas, typeof(Button), typeof(CloseParentCanvas));
         Engine.Wire(cancel.Get<Button>().onClick, cancel.Get<CloseParentCanvas>(), "CloseSpecificMenus", true);
+        Engine.Wire(cancel.Get<Button>().onClick, cancel.Get<CloseParentCanvas>(), "MinimapReturn");
         OlderMenu(canvas);
         return canvas;
     }

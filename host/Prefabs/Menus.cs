@@ -116,6 +116,7 @@ public static class Menus
         }
         GameObject back = Panel("InvBackButton", canvas, typeof(Button));
         Engine.Wire(back.Get<Button>().onClick, canvas.Get<CloseOnTapAway>(), "Close");
+        Engine.Wire(back.Get<Button>().onClick, canvas.Get<CloseOnTapAway>(), "MinimapReturn");
     }
 
     static GameObject Bar(string name, GameObject parent, string type)
@@ -167,7 +168,7 @@ public static class Menus
         foreach (string button in new[] { "Button-Reset", "Button-HealthChange", "Button-ExperienceToChange", "Button-AddItem", "Button-AddItems" })
             Button(button, canvas, null, null);
         GameObject cancel = Obj("Button-Cancel", Obj("DebugButtons", canvas), typeof(Button), typeof(CloseParentCanvas));
-        Engine.Wire(cancel.Get<Button>().onClick, cancel.Get<CloseParentCanvas>(), "Close");
+        Engine.Wire(cancel.Get<Button>().onClick, cancel.Get<CloseParentCanvas>(), "Close", true);
         return canvas;
     }
 
