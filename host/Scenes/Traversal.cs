@@ -113,12 +113,4 @@ public static class Traversal
             Engine.OnAnimation(clips, way, 1f, "EndJump", way);
         }
     }
-
-    // What a note picked up opens: the notes menu and its list of notes.
-    public static void NotesCanvas(GameObject manager)
-    {
-        GameObject notes = Obj("NotesCanvas", manager, typeof(Canvas), typeof(Animator));
-        Engine.Shows(notes.Get<Animator>(), "up", "down");
-        Obj("NotesSelectPanel", notes);
-    }
 }

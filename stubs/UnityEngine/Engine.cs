@@ -294,13 +294,20 @@ namespace UnityEngine
             else obj.destroyed = true;
         }
 
+        // Every component of the hierarchy is disabled first, then each is destroyed, as in Unity.
         static void DestroyTree(GameObject go)
         {
-            foreach (Component c in go.components.ToArray()) EndComponent(c);
-            go.destroyed = true;
-            live.Remove(go);
-            touching.RemoveAll(p => p.Key == go || p.Value == go);
-            foreach (Transform child in go.transform.children.ToArray()) DestroyTree(child.gameObject);
+            Component[] all = go.GetComponentsInChildren<Component>(true);
+            Transform[] tree = go.GetComponentsInChildren<Transform>(true);
+            foreach (Component c in all)
+                if (c.enabledCalled && !c.destroyed) { c.enabledCalled = false; Call(c, "OnDisable", null); }
+            foreach (Component c in all) EndComponent(c);
+            foreach (Transform t in tree)
+            {
+                t.gameObject.destroyed = true;
+                live.Remove(t.gameObject);
+                touching.RemoveAll(p => p.Key == t.gameObject || p.Value == t.gameObject);
+            }
         }
 
         static void EndComponent(Component c)
@@ -337,6 +344,10 @@ namespace UnityEngine
             catch (TargetInvocationException e)
             {
                 Log(e.InnerException ?? e);
+            }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException)
+            {
+                Log(e);
             }
             return true;
         }
@@ -474,12 +485,18 @@ namespace UnityEngine
             PointerEventData data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
             Press(go, data, true);
             Press(go, data, false);
+            Clicked(go);
+            Step();
+        }
+
+        // a press and release on one object is a click, however long it was held
+        static void Clicked(GameObject go)
+        {
             foreach (Component c in go.components.ToArray())
             {
                 if (c is Button b && b.IsInteractable()) b.onClick.Invoke();
                 else if (c is Toggle t && t.IsInteractable()) t.isOn = t.group == null ? !t.isOn : true;
             }
-            Step();
         }
 
         /// <summary>Press on an object, keep it held for the given time, release.</summary>
@@ -490,6 +507,7 @@ namespace UnityEngine
             Press(go, data, true);
             Wait(seconds);
             Press(go, data, false);
+            Clicked(go);
             Step();
         }
 
