@@ -2536,6 +2536,7 @@ public class Ability
     public class Run : run{
         public Run(Combatant me)
             : base(me, "Run"){
+                targets = targets.AllAlly;
                 abilityAnimation ="MewgicGeneric";
                 targetAnimation = "";
                 type = abilityType.None;

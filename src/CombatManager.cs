@@ -1468,7 +1468,7 @@ public class CombatManager : MonoBehaviour {
                             Object.Instantiate(Resources.Load("CombatEvents/Objects/" + CurrentCombatEvent.InstantiateObject) as GameObject);
                         }
                         if (CurrentCombatEvent.DefeatEnemy != "") {
-                            foreach (Combatant enemy in enemies) {
+                            foreach (Combatant enemy in enemies.ToList()) {
                                 if (enemy.Name == combatEvent.DefeatEnemy) {
                                     enemy.Name = "Defeated";
                                     enemy.ReduceHealth(enemy.MaxHealth);
@@ -1715,7 +1715,7 @@ public class CombatManager : MonoBehaviour {
                         Object.Instantiate(Resources.Load("CombatEvents/Objects/" + CurrentCombatEvent.InstantiateObject) as GameObject);
                     }
                     if (CurrentCombatEvent.DefeatEnemy != "") {
-                        foreach (Combatant enemy in enemies) {
+                        foreach (Combatant enemy in enemies.ToList()) {
                             if (enemy.Name == combatEvent.DefeatEnemy) {
                                 enemy.Name = "Defeated";
                                 enemy.ReduceHealth(enemy.MaxHealth);

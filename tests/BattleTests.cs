@@ -3,20 +3,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class BattleTests : Play
+public class BattleTests : Battle
 {
-    const string DogTarget = "EnemyHolder-1/CombatEnemy/TargetCanvas/Target";
-
-    public BattleTests() { CombatManager.ClearBattleVariables(); }
-
-    static Combatant Fighter(string name) { return CombatManager.initiativeOrder.Single(c => c.Name == name); }
-
-    /// <summary>A new game, on to The Yard, then the battle with the Lost Dog until Nugget's menu is up.</summary>
-    static void StartBattle(string start = "touch Lost Dog")
-    {
-        NewGame();
-        Do("touch FPtoTY", "wait 1.5", start, "wait 3.5");
-    }
+    const string DogTarget = "Encounter-LostDog/EnemyHolder-1/CombatEnemy/TargetCanvas/Target";
 
     [Fact]
     public void TouchingAnEnemyStartsTheBattleWithBothSidesPlacedAndTurnsBySpeed()

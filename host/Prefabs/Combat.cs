@@ -1,54 +1,62 @@
+using System;
+using System.Linq;
+using System.Reflection;
 using FMODUnity;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using static Make;
 
-// What a battle loads from Resources: the transition, the battle UI with the cats ("Tools/CombatBits"), the combat
-// animations, the damage texts and the status icons.
+// What a battle loads from Resources: the transition (with the run and defeat fades), the battle UI with the cats
+// ("Tools/CombatBits"), the combat animations, the damage texts, and the scripted battles' events ("CombatEvents/...")
+// with the objects they create. The status icons, the status pop-up and the level-up panels are the menus' (Menus).
 public static class Combat
 {
-    static readonly string[] stats = { "Strength", "Finesse", "Speed", "Defense", "Charm", "Courage" };
-    static readonly string[] statuses = { "Down", "Lazy", "Sleep", "Distracted", "Shocked", "Afraid", "Blinded", "Bleeding",
-        "Poison", "Enrage", "Nervous", "ScratchLock", "BiteLock", "PounceLock", "AttackLock", "DodgeLock", "GuardLock",
-        "ParryLock", "DefenseLock", "Exposure", "Amped", "Decharged", "Regen", "Buzzed", "Electric Shield" };
-    // the clips of the abilities' animations met in the encounters (the items' and the run's have their own shape)
-    static readonly string[] animations = { "Default", "Scratch", "Bite", "Pounce", "Enslashen", "Sink Teeth", "Body Smash",
-        "Precision Strike", "Toothy Nip", "Charge", "Barking Orders" };
-
     public static void Register()
     {
         Engine.Asset("Tools/CombatTransition", Transition);
         Engine.Asset("Tools/CombatBits", Bits);
-        Engine.Asset("Tools/EffortIncreaseText", () => Fading(Obj("EffortIncreaseText", null, typeof(Text)), null, 1.5f));
-        foreach (string name in animations)
-            Engine.Asset("Tools/CombatAnimations/CombatAnimation-" + name, () => Animation(name, 0.6f, 0.8f));
-        Engine.Asset("Tools/CombatAnimations/CombatAnimation-Item-Ally", () => Animation("Item-Ally", 0.6f, 0));
-        Engine.Asset("Tools/CombatAnimations/CombatAnimation-Item-Enemy", () => Animation("Item-Enemy", 0.6f, 0));
-        Engine.Asset("Tools/CombatAnimations/CombatAnimation-Run", () => Animation("Run", 0, 0.6f));
-        Engine.Asset("Tools/CombatAnimations/CombatAnimation-Status", StatusPopUp);
+        Engine.Asset("Tools/EffortIncreaseText", () => Fading(Obj("EffortIncreaseText", null, typeof(Text)), 1.5f));
+        // each ability's clip (the items' and the run's have their own shape)
+        foreach (Type type in typeof(Ability).GetNestedTypes().Where(t => !t.IsAbstract && typeof(Ability.ability).IsAssignableFrom(t)))
+        {
+            ConstructorInfo made = type.GetConstructor(new[] { typeof(Combatant) });
+            string clip = made == null ? "" : ((Ability.ability)made.Invoke(new object[] { null })).targetAnimation;
+            if (clip != "") Engine.Asset("Tools/CombatAnimations/" + clip, () => Animation(clip, 0.5f, 0.7f));
+        }
+        Engine.Asset("Tools/CombatAnimations/CombatAnimation-Default", () => Animation("CombatAnimation-Default", 0.5f, 0.7f));
+        Engine.Asset("Tools/CombatAnimations/CombatAnimation-Item-Ally", () => Animation("CombatAnimation-Item-Ally", 0.5f, 0));
+        Engine.Asset("Tools/CombatAnimations/CombatAnimation-Item-Enemy", () => Animation("CombatAnimation-Item-Enemy", 0.5f, 0));
+        Engine.Asset("Tools/CombatAnimations/CombatAnimation-Run", () => Animation("CombatAnimation-Run", 0, 0.5f));
         Engine.Asset("UI Prefabs/DamageCanvas", () => Obj("DamageCanvas", null, typeof(Canvas)));
         foreach (string kind in new[] { "", "-Word", "-Dead", "-Critical", "-Exposed" })
             Engine.Asset("UI Prefabs/DamageText" + kind, () => DamageText(kind));
         Engine.Asset("UI Prefabs/Button-AbilityInScrollBattle", () => ListButton("AbilityName", "AbilityCost", false));
         Engine.Asset("UI Prefabs/Button-ItemInScrollBattle", () => ListButton("ItemName", "ItemCount", true));
-        foreach (string name in statuses) Icon(name);
-        foreach (string stat in stats)
-            foreach (string change in new[] { "+", "-", " Up", " Down" }) Icon(stat + change);
-        foreach (string stat in new[] { "Strength", "Charm", "Speed" })
-            Engine.Asset("UI Prefabs/Icon_" + stat, () => Obj("Icon_" + stat, null, typeof(Image)));
+        Engine.Asset("Sprites/Enemies/Lost Dog", () => Obj("Lost Dog", null, typeof(SpriteRenderer), typeof(Animator), typeof(BoxCollider2D)));
+        ScriptedEvents.Register();
     }
 
-    // The fade to battle: its clip moves the cats onto the battle field.
+    // The fade to battle, whose clip moves the cats onto the battle field; the fades out of it after a run
+    // ("DefeatFader") and after a defeat ("DefeatCanvas").
     static GameObject Transition()
     {
         GameObject root = Obj("CombatTransition");
         GameObject fader = Obj("Fader", root, typeof(SceneTransition), typeof(Animator));
         Engine.OnAnimation(fader.Get<Animator>(), "Transition", 0.5f, "BattleTransition");
+        GameObject run = Obj("DefeatFader", root, typeof(CombatEndTransition), typeof(Animator));
+        Engine.OnAnimation(run.Get<Animator>(), "run", 0.5f, "RunEnd");
+        Engine.OnAnimation(run.Get<Animator>(), "run", 0.5f, "RunDestroy");
+        GameObject defeat = Obj("DefeatCanvas", root, typeof(Canvas), typeof(CombatEndTransition), typeof(Animator));
+        Engine.Shows(defeat.Get<Animator>(), "Start");
+        Label("Text-Defeat", defeat, "The cats are beaten... they limp back home");
+        Engine.OnAnimation(defeat.Get<Animator>(), "Start", 2f, "EndBattleMusic");
+        Engine.OnAnimation(defeat.Get<Animator>(), "Start", 2f, "EndBattle");
+        Engine.OnAnimation(defeat.Get<Animator>(), "Start", 3f, "Destroy");
         return root;
     }
 
-    // The battle UI: the encounter title, the battle menu, the cats as they fight, the rewards panel.
+    // The battle UI: the encounter title, the battle menu, the hints and help, the cats as they fight, the rewards panel.
     static GameObject Bits()
     {
         GameObject bits = Obj("CombatBits");
@@ -77,7 +85,6 @@ public static class Combat
         Obj("Content-BattleAbilities", battle.MewgicMenu);
         battle.ItemMenu = Obj("ItemMenu", battle.ItemMewgic);
         Obj("Content-BattleItems", battle.ItemMenu);
-        battle.HelpButton = Button("HelpButton", menu, null, null);
         // dodge, guard and parry answer the enemy's turn
         GameObject defense = Obj("DefenseMenu", canvas);
         battle.DodgeButton = Button("Dodge", defense, null, null);
@@ -87,11 +94,16 @@ public static class Combat
         battle.Cancel.AddComponent<Animator>();
         Engine.Shows(battle.Cancel.Get<Animator>(), "in", "out");
         battle.AbilityInfo = AbilityInfo(canvas);
-        battle.HelpContainer = Obj("HelpContainer", canvas, typeof(Animator));
         battle.Critical = Obj("Critical", canvas, typeof(Image), typeof(Animator));
+        battle.HelpContainer = Obj("HelpContainer", canvas, typeof(Animator));
+        Engine.Shows(battle.HelpContainer.Get<Animator>(), "out", "in");
+        Label("Text-Help", battle.HelpContainer, "Scratch, Bite and Pounce cost nothing and give effort on a weak spot; mewgic costs effort. Hits fill an enemy's exposure: an exposed enemy takes critical hits.");
+        Button("CloseHelp", battle.HelpContainer, battle.HelpContainer.Get<Animator>(), "SetTrigger", "in");
+        battle.HelpButton = Button("HelpButton", menu, battle.HelpContainer.Get<Animator>(), "SetTrigger", "out");
         GameObject hints = Obj("CombatHintCanvas", bits, typeof(Canvas));
         battle.CombatHints = Obj("CombatHints", hints, typeof(Animator));
         Engine.Shows(battle.CombatHints.Get<Animator>(), "Active");
+        Label("Text-CombatHint", battle.CombatHints, "Tap a move, then its target. On the enemy's turn, Guard takes some of the blow.");
 
         Cat("CombatPlayer", bits, "Nugget", true);
         Cat("CombatSidekick", bits, "Sausage", false);
@@ -116,10 +128,13 @@ public static class Combat
         return panel;
     }
 
+    // After a win: each cat's experience counted up, the shinies and the loot; going down, it takes the battle UI away.
     static void Rewards(GameObject bits)
     {
-        GameObject rewards = Obj("RewardsCanvas", bits, typeof(Canvas), typeof(Animator));
+        GameObject rewards = Obj("RewardsCanvas", bits, typeof(Canvas), typeof(Animator), typeof(GeneralFunctions));
         Engine.Shows(rewards.Get<Animator>(), "up", "down");
+        Engine.OnAnimation(rewards.Get<Animator>(), "down", 0.5f, "DestroyCombat");
+        Label("Text-Rewards", rewards, "Victory!");
         foreach (string cat in new[] { "Nugget", "Sausage" })
             Label(cat + "ExperienceNumber", rewards).AddComponent<ExperienceCounter>().Type = "XP";
         Label("ShiniesText", rewards);
@@ -154,7 +169,7 @@ public static class Combat
         Engine.OnAnimation(animator, "AttackGeneric", windUp, "ApplyDamage");
         Engine.OnAnimation(animator, "MewgicGeneric", windUp, "ApplyDamage");
         GameObject target = Obj("TargetCanvas", combatant, typeof(Canvas));
-        Button("Target", target, null, null);
+        Button("Target", target, null, null).Get<Button>().interactable = false;
         Obj("ArrowUp", target, typeof(Animator), typeof(ArrowTurnOn)).Get<ArrowTurnOn>().Initial = false;
         return combatant;
     }
@@ -176,34 +191,15 @@ public static class Combat
         status.Get<StatusDisplay>().Panel = Obj("Panel", status).Off();
     }
 
-    static void Icon(string status)
-    {
-        Engine.Asset("UI Prefabs/Icons/" + status, () =>
-        {
-            GameObject icon = Obj(status, null, typeof(Image), typeof(Animator));
-            Label("StatusName", icon, status);
-            return icon;
-        });
-    }
-
     // An ability's clip on its target: the damage (or heal), then its statuses, then the clip ends.
     static GameObject Animation(string name, float damage, float status)
     {
-        GameObject animation = Obj("CombatAnimation-" + name, null, typeof(CombatAnimation), typeof(Animator));
+        GameObject animation = Obj(name, null, typeof(CombatAnimation), typeof(Animator));
         Animator clip = animation.Get<Animator>();
-        if (damage > 0) Engine.OnAnimation(clip, null, damage, "DisplayDamage");
-        if (status > 0) Engine.OnAnimation(clip, null, status, "ApplyStatus");
-        Engine.OnAnimation(clip, null, 0.9f, "DestroySelf");
+        if (damage > 0) Engine.OnceAnimation(clip, damage, "DisplayDamage");
+        if (status > 0) Engine.OnceAnimation(clip, status, "ApplyStatus");
+        Engine.OnceAnimation(clip, 0.9f, "DestroySelf");
         return animation;
-    }
-
-    // The icon that pops over a combatant given a status.
-    static GameObject StatusPopUp()
-    {
-        GameObject popUp = Obj("CombatAnimation-Status", null, typeof(StatusAnimationController), typeof(Animator), typeof(GeneralFunctions));
-        foreach (string trigger in new[] { "up", "down", "up-menu" })
-            Engine.OnAnimation(popUp.Get<Animator>(), trigger, 1f, "DestroySelf");
-        return popUp;
     }
 
     static GameObject DamageText(string kind)
@@ -226,12 +222,12 @@ public static class Combat
         return button;
     }
 
-    // A text that its clip takes away after a while.
-    static GameObject Fading(GameObject go, string trigger, float seconds)
+    // Something its clip takes away after a while.
+    public static GameObject Fading(GameObject go, float seconds)
     {
         go.AddComponent<Animator>();
         go.AddComponent<GeneralFunctions>();
-        Engine.OnAnimation(go.Get<Animator>(), trigger, seconds, "DestroySelf");
+        Engine.OnceAnimation(go.Get<Animator>(), seconds, "DestroySelf");
         return go;
     }
 }

@@ -16,7 +16,7 @@ public static class DialogueManagerPrefab
         GameObject top = Obj("TopMenu", hud, typeof(Animator));
         Engine.Shows(top.Get<Animator>(), "up", "down");
         GameObject saving = Obj("SaveGraphic", hud, typeof(Animator), typeof(GeneralFunctions));
-        Engine.OnAnimation(saving.Get<Animator>(), "Saved", 1f, "Saved");
+        Engine.OnAnimation(saving.Get<Animator>(), "Saving", 1f, "Saved");
         LoadSavePrefab.Hud(hud);
         Obj("NotificationCanvas", manager, typeof(Canvas));
         Menus.Build(manager, top);

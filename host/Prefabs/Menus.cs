@@ -172,11 +172,13 @@ public static class Menus
         return canvas;
     }
 
-    // The pop-up over a cat when a stat rises ("<Stat> Up Menu"): its icon, then its clip, then it goes.
+    // The pop-up over a combatant given a status in battle, or over a cat when a stat rises ("<Stat> Up Menu"): its
+    // icon, then its clip, then it goes.
     static GameObject StatusPopUp()
     {
         GameObject popUp = Obj("CombatAnimation-Status", null, typeof(Animator), typeof(StatusAnimationController), typeof(GeneralFunctions));
-        Engine.OnAnimation(popUp.Get<Animator>(), "up-menu", 1.5f, "DestroySelf");
+        foreach (string trigger in new[] { "up", "down", "up-menu" })
+            Engine.OnAnimation(popUp.Get<Animator>(), trigger, 1.5f, "DestroySelf");
         return popUp;
     }
 

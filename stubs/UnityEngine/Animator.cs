@@ -22,6 +22,7 @@ namespace UnityEngine
             public string Message;
             public object Arg;
             public bool Loop;
+            public bool Once;
         }
 
         internal List<AnimationEvent> events = new List<AnimationEvent>();
@@ -58,7 +59,7 @@ namespace UnityEngine
         void OnEnable()
         {
             foreach (AnimationEvent e in events)
-                if (e.Parameter == null) Engine.Schedule(this, e.Message, e.Delay, e.Arg, true);
+                if (e.Parameter == null) Engine.Schedule(this, e.Message, e.Delay, e.Arg, !e.Once);
         }
 
         void OnDisable() { Engine.CancelSchedule(this, null); }

@@ -63,6 +63,12 @@ namespace UnityEngine
             animator.events.Add(new Animator.AnimationEvent { Parameter = parameter, Value = true, Delay = delay, Message = message, Loop = true });
         }
 
+        /// <summary>The default state's clip that plays once: delay seconds after the animator wakes, its object gets the message.</summary>
+        public static void OnceAnimation(Animator animator, float delay, string message, object arg = null)
+        {
+            animator.events.Add(new Animator.AnimationEvent { Delay = delay, Message = message, Arg = arg, Once = true });
+        }
+
         /// <summary>The clip that moves the animator's object on screen when a parameter is set, and off screen when
         /// the other is set (or, with none, when the first is false). Until then the object is off screen.</summary>
         public static void Shows(Animator animator, string show, string hide = null)

@@ -32,6 +32,7 @@ namespace UnityEngine.Events
                 if (call.Target != null) Engine.Call(call.Target, call.Method, call.Argument ?? (args.Length > 0 ? args[0] : null));
             foreach (Delegate d in listeners.ToArray())
             {
+                if (d.Target is Object owner && owner == null) continue; // a listener on a destroyed object is skipped
                 try { d.DynamicInvoke(args); }
                 catch (TargetInvocationException e) { Engine.Log(e.InnerException ?? e); }
             }
