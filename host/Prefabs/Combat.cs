@@ -208,7 +208,7 @@ public static class Combat
         if (kind == "-Critical") text.Get<TextMeshProUGUI>().text = "CRITICAL!";
         if (kind == "-Exposed") text.Get<TextMeshProUGUI>().text = "EXPOSED!";
         foreach (string trigger in new[] { "normal", "shine" })
-            Engine.OnAnimation(text.Get<Animator>(), trigger, 1.5f, "DestroyParent");
+            Engine.OnAnimation(text.Get<Animator>(), trigger, 2f, "DestroyParent");
         return text;
     }
 
