@@ -52,14 +52,7 @@ public static class CharacterCanvas
         Obj("Content-Abilities", abilities);
         GameObject abilityInfo = InfoPanel("AbilityInfoPanel", canvas, typeof(AbilityInfoPanel), "UpdateAbility");
         abilities.Get<AbilityMenu>().AbilityInfoPanel = abilityInfo;
-        AbilityInfoPanel info = abilityInfo.Get<AbilityInfoPanel>();
-        info.Title = Label("Ability-Title", abilityInfo);
-        info.Description = Label("Ability-Description", abilityInfo);
-        info.Targets = Label("Ability-Targets", abilityInfo);
-        info.Uses = Obj("Ability-Uses", abilityInfo);
-        info.Power = Label("Ability-Power", abilityInfo);
-        info.Effort = Label("Ability-Effort", abilityInfo);
-        info.Applies = Obj("Ability-Applies", abilityInfo);
+        AbilityFields(abilityInfo);
         closer.Get<CloseParentCanvas>().CloseSpecific = new List<GameObject> { equipped, abilities, equipInfo, abilityInfo, closer };
 
         // the switch's clip turns the panels round, its event switches the cat
@@ -150,5 +143,18 @@ public static class CharacterCanvas
         Engine.OnAnimation(page.Get<Animator>(), "down", 0.5f, "DestroySelf");
         Obj("Content-Equipment", Obj("EquipScroll", page));
         return page;
+    }
+
+    // An ability's details, as AbilityInfoPanel fills them (here and in the battle menu).
+    public static void AbilityFields(GameObject panel)
+    {
+        AbilityInfoPanel info = panel.Get<AbilityInfoPanel>();
+        info.Title = Label("Ability-Title", panel);
+        info.Description = Label("Ability-Description", panel);
+        info.Targets = Label("Ability-Targets", panel);
+        info.Uses = Obj("Ability-Uses", panel);
+        info.Power = Label("Ability-Power", panel);
+        info.Effort = Label("Ability-Effort", panel);
+        info.Applies = Obj("Ability-Applies", panel);
     }
 }

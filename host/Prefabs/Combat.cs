@@ -117,14 +117,7 @@ public static class Combat
         GameObject holder = Obj("AbilityInfoHolder", canvas, typeof(Animator));
         Engine.Shows(holder.Get<Animator>(), "out", "in");
         GameObject panel = Obj("AbilityInfo", holder, typeof(AbilityInfoPanel), typeof(Animator));
-        AbilityInfoPanel info = panel.Get<AbilityInfoPanel>();
-        info.Title = Label("Text-Title", panel);
-        info.Description = Label("Text-Description", panel);
-        info.Targets = Label("Text-Targets", panel);
-        info.Power = Label("Text-Power", panel);
-        info.Effort = Label("Text-Effort", panel);
-        info.Uses = Obj("Uses", panel);
-        info.Applies = Obj("Applies", panel);
+        CharacterCanvas.AbilityFields(panel);
         return panel;
     }
 
