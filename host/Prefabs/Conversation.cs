@@ -62,12 +62,6 @@ public static class Conversation
         Button("Button-CatSnap", manager.transform.Find("HUD").gameObject, null, null).AddComponent<ChangeScene>().SceneToLoad = "CatSnap";
     }
 
-    // The player's own button (a hold opens the menus); a conversation turns it off.
-    public static void CatButton(GameObject player)
-    {
-        Obj("CatButton", Obj("CatCanvas", player, typeof(Canvas)), typeof(HoldButton), typeof(OpenCharMenu));
-    }
-
     // For `show`: the cats of a conversation (their facing and expression), the Dialogue System's variables and
     // quest states as its save data holds them, the achievements, and a mode other than exploring.
     public static string Shown()

@@ -43,7 +43,6 @@ public static class PlayerPrefab
         body.AddComponent<PlayerAnimationBody>().IsPlayer = true;
         Menus.OnCat(body);
         PlayerWalking.Add(player, body);
-        Conversation.CatButton(player);
         return player;
     }
 
