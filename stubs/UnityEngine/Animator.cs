@@ -36,7 +36,7 @@ namespace UnityEngine
         {
             get
             {
-                return values.Keys.Union(events.Select(e => e.Parameter)).Select(n => new AnimatorControllerParameter { name = n }).ToArray();
+                return values.Keys.Union(events.Select(e => e.Parameter).Where(n => n != null)).Select(n => new AnimatorControllerParameter { name = n }).ToArray();
             }
         }
 

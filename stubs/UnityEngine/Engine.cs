@@ -415,9 +415,8 @@ namespace UnityEngine
                 if (t.Target is Animator a)
                 {
                     if (!a.gameObject.activeInHierarchy || (t.While != null && !a.GetBool(t.While))) continue;
-                    if (t.While != null) Schedule(a, t.Method, t.Every, t.Arg, true, t.While);
+                    if (t.Every > 0) Schedule(a, t.Method, t.Every, t.Arg, true, t.While);
                     a.gameObject.SendMessage(t.Method, t.Arg, SendMessageOptions.DontRequireReceiver);
-                    if (t.Every > 0 && t.While == null) Schedule(a, t.Method, t.Every, t.Arg, true);
                 }
                 else Call(t.Target, t.Method, t.Arg);
             }
