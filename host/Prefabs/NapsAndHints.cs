@@ -1,4 +1,3 @@
-using FMODUnity;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,7 +13,7 @@ public static class NapsAndHints
         Engine.Asset("UI Prefabs/NapNetwork", NapNetwork);
         Engine.Asset("UI Prefabs/NapNetworkButton", NapNetworkButton);
         Engine.Asset("UI Prefabs/NapNetworkTransition", NapNetworkTransition);
-        Engine.Asset("Tools/Nap", () => Music("event:/Music/Nap"));
+        Engine.Asset("Tools/Nap", () => Music.Player("Nap", "event:/Music/Nap"));
         Engine.Asset("Tools/GameHintPanel", GameHintPanel);
         Hint("Moving", 1, "Getting around", "Hold the pointer where you want your cat to go.");
         Hint("Minimap", 2, "The minimap", "The map fills in as you explore. Zoom it with + and -.");
@@ -46,13 +45,6 @@ public static class NapsAndHints
         Obj("Text", panel, typeof(TextMeshProUGUI));
         Button("Button-CloseHint", panel, animator, "SetTrigger", "Exit");
         return panel;
-    }
-
-    static GameObject Music(string musicEvent)
-    {
-        GameObject music = Obj("Nap", null, typeof(StudioEventEmitter), typeof(MusicSingleton));
-        music.Get<StudioEventEmitter>().Event = musicEvent;
-        return music;
     }
 
     // The clip plays once: sound, refresh, reload the scene, recover (which ends it).

@@ -1,4 +1,3 @@
-using FMODUnity;
 using UnityEngine;
 using static Make;
 
@@ -9,8 +8,7 @@ public static class TitleScreen
     {
         Obj("Main Camera", null, typeof(Camera)).tag = "MainCamera";
         Level.GameManager();
-        GameObject music = Obj("MusicPlayer", null, typeof(StudioEventEmitter), typeof(MusicSingleton));
-        music.Get<StudioEventEmitter>().Event = "event:/Music/Title";
+        Music.Player("MusicPlayer", "event:/Music/Title");
 
         GameObject art = Obj("TitleLevelArt", null, typeof(TitleLevelArt), typeof(Animator));
         foreach (string level in new[] { "Fort Pawprint", "The Yard", "Fetch's Hideout" })
