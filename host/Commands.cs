@@ -83,8 +83,11 @@ public static class Commands
         return sprites == null ? "" : sprites.transform.localScale.x < 0 ? " facing right" : " facing left";
     }
 
-    /// <summary>The screen as text: the active scene, the player's cat and party, the world's changes and the notes
-    /// found, then every text on screen.</summary>
+    // a colour as #RRGGBB
+    static string Colour(Color c) { return "#" + string.Concat(new[] { c.r, c.g, c.b }.Select(v => ((int)Math.Round(v * 255)).ToString("X2"))); }
+
+    /// <summary>The screen as text: the active scene, the player's cat (what it wears, its parts) and party, the
+    /// world's changes and the notes found, then every text on screen.</summary>
     public static string Screen()
     {
         string shown = "scene: " + SceneManager.GetActiveScene().name + Environment.NewLine;
@@ -94,6 +97,9 @@ public static class Commands
         string[] worn = player == null ? new string[0] : player.GetComponentsInChildren<SpriteRenderer>()
             .Where(r => r.sprite != null && (r.name == "Headwear" || r.name.StartsWith("Bodywear"))).Select(r => r.name + " " + r.sprite.name).ToArray();
         if (worn.Length > 0) shown += "player wears: " + string.Join(", ", worn) + Environment.NewLine;
+        string[] cat = player == null ? new string[0] : player.GetComponentsInChildren<SpriteRenderer>()
+            .Where(r => r.sprite != null && r.name != "Headwear" && !r.name.StartsWith("Bodywear")).Select(r => r.name + " " + r.sprite.name + " " + Colour(r.color)).ToArray();
+        if (cat.Length > 0) shown += "player cat: " + string.Join(", ", cat) + Environment.NewLine;
         if (CurrentGameState.combatants.Count > 0)
             shown += "party: " + string.Join(", ", CurrentGameState.combatants.Select(c => c.Name + " Lv" + c.Level + " HP " + c.Health + "/" + c.MaxHealth + " EP " + c.Effort + "/" + c.MaxEffort))
                 + "; shinies " + CurrentGameState.shinies + Environment.NewLine

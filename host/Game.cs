@@ -9,6 +9,7 @@ public static class Game
         Engine.Scene("CustomizeCat", CustomizeCat.Build);
         Engine.Scene("Fort Pawprint", FortPawprint.Build);
         Engine.Scene("The Yard", TheYard.Build);
+        Engine.Scene("Fetch's Hideout", FetchsHideout.Build);
         Tools.Register();
         PlayerPrefab.Register();
         DialogueManagerPrefab.Register();

@@ -107,7 +107,7 @@ public static class CharacterCanvas
     }
 
     // The older character menu: the cat's name, level and orbs, what it wears with an unequip button each, its picture,
-    // the ability page (the cat toggles, what it can learn, buy) and the button to its equip page.
+    // the ability page (the cat toggles, its abilities, what it can learn, buy) and the button to its equip page.
     static void OlderMenu(GameObject canvas)
     {
         GameObject page = Panel("CharacterMenu", canvas, typeof(CharacterMenu));
@@ -122,6 +122,7 @@ public static class CharacterCanvas
         GameObject abilities = Obj("CharacterAbility", page, typeof(CharacterAbilityMenu), typeof(ToggleGroup));
         foreach (string cat in new[] { "Nugget", "Sausage" })
             Obj(cat, abilities, typeof(Toggle)).Get<Toggle>().group = abilities.Get<ToggleGroup>();
+        Obj("Content-Abilities", abilities);
         Obj("Content-Learn", abilities);
         Label("Text-AbilityName", abilities);
         Label("Text-AbilityDescription", abilities);
@@ -134,6 +135,17 @@ public static class CharacterCanvas
         equip.CloseSpecific = "";
         GameObject close = Obj("Button-CloseCharacterMenu", buttons, typeof(Button), typeof(CloseParentCanvas));
         Engine.Wire(close.Get<Button>().onClick, close.Get<CloseParentCanvas>(), "Close", true);
+        Switches(close, canvas, false);
+    }
+
+    // Both menus find their ability list and remove button by name: while the older menu is open, the canvas's are
+    // switched off, and the older menu lists the cat's abilities as it opens.
+    public static void Switches(GameObject button, GameObject canvas, bool older)
+    {
+        UnityEngine.Events.UnityEvent click = button.Get<Button>().onClick;
+        Engine.Wire(click, canvas.transform.Find("AbilityPanel").Find("Content-Abilities").gameObject, "SetActive", !older);
+        Engine.Wire(click, canvas.transform.Find("EquippedPanel").Find("Button-Remove").gameObject, "SetActive", !older);
+        if (older) Engine.Wire(click, canvas.transform.Find("CharacterMenu").GetComponent<CharacterMenu>(), "populateAbilities");
     }
 
     // Made for the slot last tapped; its clip goes on "down" and its event ends it.
@@ -142,6 +154,7 @@ public static class CharacterCanvas
         GameObject page = Panel("CharacterEquipMenu", null, typeof(Canvas), typeof(GeneralFunctions), typeof(CharacterEquipMenu));
         Engine.OnAnimation(page.Get<Animator>(), "down", 0.5f, "DestroySelf");
         Obj("Content-Equipment", Obj("EquipScroll", page));
+        Button("Button-Remove", page, null, null);
         return page;
     }
 

@@ -66,8 +66,11 @@ public static class Combat
         Engine.OnAnimation(title.Get<Animator>(), "Start", 1.5f, "StartBattle");
 
         GameObject canvas = Obj("BattleCanvas", bits, typeof(Canvas));
-        GameObject menu = Obj("Battle Menu", canvas, typeof(BattleMenu), typeof(Animator));
+        GameObject menu = Obj("Battle Menu", canvas, typeof(BattleMenu), typeof(Animator), typeof(GeneralFunctions));
         Engine.Shows(menu.Get<Animator>(), "PlayerTurnUp", "PlayerTurnDown");
+        // its defense clips bring dodge, guard and parry on screen for the enemy's turn and take them off
+        Engine.OnAnimation(menu.Get<Animator>(), "DefenseUp", 0, "TriggerOn", "DefenseMenu#up");
+        Engine.OnAnimation(menu.Get<Animator>(), "DefenseDown", 0, "TriggerOn", "DefenseMenu#down");
         BattleMenu battle = menu.Get<BattleMenu>();
         battle.ScratchButton = Button("Scratch", menu, null, null);
         battle.BiteButton = Button("Bite", menu, null, null);
@@ -86,7 +89,7 @@ public static class Combat
         battle.ItemMenu = Obj("ItemMenu", battle.ItemMewgic);
         Obj("Content-BattleItems", battle.ItemMenu);
         // dodge, guard and parry answer the enemy's turn
-        GameObject defense = Obj("DefenseMenu", canvas);
+        GameObject defense = Menus.Panel("DefenseMenu", canvas);
         battle.DodgeButton = Button("Dodge", defense, null, null);
         battle.GuardButton = Button("Guard", defense, null, null);
         battle.ParryButton = Button("Parry", defense, null, null);

@@ -62,14 +62,15 @@ public static class Conversation
         Button("Button-CatSnap", manager.transform.Find("HUD").gameObject, null, null).AddComponent<ChangeScene>().SceneToLoad = "CatSnap";
     }
 
-    // For `show`: the cats of a conversation (their facing and expression), the Dialogue System's variables and
+    // For `show`: the walking cats of a conversation (their facing and expression), the Dialogue System's variables and
     // quest states as its save data holds them, the achievements, and a mode other than exploring.
     public static string Shown()
     {
         string shown = "";
         GameObject focus = GameObject.Find("TempConvoFocus");
         if (focus != null)
-            shown += "conversation at " + focus.transform.position + ": " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<ExpressionHandler>().Select(Face)) + Environment.NewLine;
+            shown += "conversation at " + focus.transform.position + ": " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<ExpressionHandler>()
+                .Where(f => f.GetComponentInParent<PlayerMobility>() != null).Select(Face)) + Environment.NewLine;
         string[] dialogue = PersistentDataManager.GetSaveData().Split('\n').Skip(1).Select(l => l.Split('\t')).Where(f => f.Length > 2)
             .Select(f => f[0] == "V" ? f[1] + " = " + f[3] : f[0] == "Q" ? f[1] + " " + f[2] : f[1] + " #" + f[2] + " " + f[3]).ToArray();
         if (dialogue.Length > 0) shown += "dialogue: " + string.Join(", ", dialogue) + Environment.NewLine;

@@ -29,12 +29,14 @@ public static class Menus
             Icon("UI Prefabs/Icon_" + stat);
             Icon("UI Prefabs/Icon_" + stat + " Up Menu");
         }
-        // one icon for each status effect (the effects of items and abilities)
+        // the icons of each status effect (the effects of items and abilities): in lists, and in the pop-up
         foreach (Type t in typeof(StatusEffect).GetNestedTypes().Where(t => !t.IsAbstract && typeof(StatusEffect.statusEffect).IsAssignableFrom(t)))
         {
             ConstructorInfo made = t.GetConstructors()[0];
             object[] args = made.GetParameters().Select(p => p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray();
-            Icon("UI Prefabs/Icons/" + ((StatusEffect.statusEffect)made.Invoke(args)).Name);
+            string status = ((StatusEffect.statusEffect)made.Invoke(args)).Name;
+            Icon("UI Prefabs/Icons/" + status);
+            Icon("UI Prefabs/Icon_" + status);
         }
         CharacterCanvas.Register();
     }
@@ -48,7 +50,9 @@ public static class Menus
         GameObject buttons = Obj("MenuButtons", top);
         TopButton("Button-Inventory", buttons, top).MenuToOpen = "InvMenu";
         TopButton("Button-Character", buttons, top).TargetCanvas = character;
-        TopButton("Button-CharacterMenu", buttons, top).TargetCanvas = character.transform.Find("CharacterMenu").gameObject;
+        OpenMenu older = TopButton("Button-CharacterMenu", buttons, top);
+        older.TargetCanvas = character.transform.Find("CharacterMenu").gameObject;
+        CharacterCanvas.Switches(older.gameObject, character, true);
         TopButton("Button-Notes", buttons, top).TargetCanvas = notesCanvas;
         TopButton("Button-Debug", buttons, top).MenuToOpen = "DebugMenu";
         GameObject close = Obj("Button-CloseMenu", buttons, typeof(Button), typeof(CloseParentCanvas));

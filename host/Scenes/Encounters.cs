@@ -40,7 +40,7 @@ public static class Encounters
         starter.SidekickObject = Obj("SidekickPosition", area).At(-4.5f, -1);
         starter.PlayerMidPoint = Obj("PlayerMidPoint", area);
         starter.EnemyObjects = new GameObject[3];
-        for (int i = 0; i < 3; i++) starter.EnemyObjects[i] = Holder(area, i, i < enemies.Length ? enemies[i] : "", i < places);
+        for (int i = 0; i < 3; i++) starter.EnemyObjects[i] = Holder(area, i, i < places);
         starter.TurnCycle = Obj("TurnCycle", area, typeof(TurnCycle), typeof(Animator));
         Animator cycle = starter.TurnCycle.Get<Animator>();
         Engine.OnAnimation(cycle, "Next", 0.5f, "NextCombatant");
@@ -50,7 +50,7 @@ public static class Encounters
 
     // Where an enemy stands in battle: its sprite goes into "CombatantContainer"; its attack clip lowers the cats'
     // defense menu, its defeat clip takes the sprite away.
-    static GameObject Holder(GameObject area, int i, string enemy, bool place)
+    static GameObject Holder(GameObject area, int i, bool place)
     {
         GameObject holder = Obj("EnemyHolder-" + (i + 1), area).At(3 + 1.5f * i, i == 0 ? 0 : i == 1 ? 1 : -1);
         GameObject combatant = place ? Combat.Fighter("CombatEnemy", holder, 1.5f) : Obj("CombatEnemy", holder, typeof(Combatant), typeof(Animator));
@@ -61,11 +61,13 @@ public static class Encounters
         Engine.OnAnimation(animator, "MewgicGeneric", 2f, "DefenseDown");
         Engine.OnAnimation(animator, "IsDefeated", 1f, "RemoveEnemyObject");
         GameObject health = Obj("HealthCanvas", combatant, typeof(Canvas));
-        Label("Name", health, enemy);
+        Label("Name", health);
         Obj("LevelText", Obj("LevelPanel", health), typeof(TextMeshProUGUI));
         Combat.Bar("HealthBar", health, combatant, "HP");
         Combat.Bar("ExposureBar", health, combatant, "EX");
         Combat.Status(health);
+        // scaled to nothing until the battle places an enemy here
+        foreach (string part in new[] { "LevelPanel", "HealthBar", "ExposureBar" }) health.transform.Find(part).localScale = new Vector3(0, 0, 0);
         return holder;
     }
 }
