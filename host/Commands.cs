@@ -94,11 +94,11 @@ public static class Commands
         GameObject player = GameManager.instance == null ? null : GameManager.instance.player;
         if (player != null && player.activeInHierarchy)
             shown += "player: " + player.transform.position + " layer " + LayerMask.LayerToName(player.layer) + Facing(player) + Environment.NewLine;
-        string[] worn = player == null ? new string[0] : player.GetComponentsInChildren<SpriteRenderer>()
-            .Where(r => r.sprite != null && (r.name == "Headwear" || r.name.StartsWith("Bodywear"))).Select(r => r.name + " " + r.sprite.name).ToArray();
+        ILookup<bool, SpriteRenderer> drawn = (player == null ? new SpriteRenderer[0] : player.GetComponentsInChildren<SpriteRenderer>())
+            .Where(r => r.sprite != null).ToLookup(r => r.name == "Headwear" || r.name.StartsWith("Bodywear"));
+        string[] worn = drawn[true].Select(r => r.name + " " + r.sprite.name).ToArray();
         if (worn.Length > 0) shown += "player wears: " + string.Join(", ", worn) + Environment.NewLine;
-        string[] cat = player == null ? new string[0] : player.GetComponentsInChildren<SpriteRenderer>()
-            .Where(r => r.sprite != null && r.name != "Headwear" && !r.name.StartsWith("Bodywear")).Select(r => r.name + " " + r.sprite.name + " " + Colour(r.color)).ToArray();
+        string[] cat = drawn[false].Select(r => r.name + " " + r.sprite.name + " " + Colour(r.color)).ToArray();
         if (cat.Length > 0) shown += "player cat: " + string.Join(", ", cat) + Environment.NewLine;
         if (CurrentGameState.combatants.Count > 0)
             shown += "party: " + string.Join(", ", CurrentGameState.combatants.Select(c => c.Name + " Lv" + c.Level + " HP " + c.Health + "/" + c.MaxHealth + " EP " + c.Effort + "/" + c.MaxEffort))
