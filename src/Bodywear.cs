@@ -197,7 +197,7 @@ public class Bodywear : MonoBehaviour
     void Start()
     {
         Parent = transform.root;
-        if (Parent.name != "Player" && Parent.name != "sidekick" && Parent.name != "Sidekick" || Parent.name != "sidekickLastNight")
+        if (Parent.name != "Player" && Parent.name != "sidekick" && Parent.name != "Sidekick" && Parent.name != "sidekickLastNight")
         {
             Parent = transform.parent.transform.parent.transform.parent.transform.parent.transform.parent;
         }

@@ -7,7 +7,7 @@ public class ExpressionChanger : MonoBehaviour
 
     public void CheckForChange()
     {
-        if (Random.Range(0, 101) < PercentChance)
+        if (Random.Range(0, 100) < PercentChance)
         {
             GetComponent<Animator>().SetTrigger(Trigger);
         }

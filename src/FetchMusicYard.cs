@@ -12,6 +12,7 @@ public class FetchMusicYard : MonoBehaviour
     {
         if (collider.gameObject == GameManager.instance.player)
         {
+            CancelInvoke();
             ChangeParameterC();
             Invoke("ChangeParameterA", 3.25f);
         }
@@ -21,6 +22,7 @@ public class FetchMusicYard : MonoBehaviour
     {
         if (collider.gameObject == GameManager.instance.player)
         {
+            CancelInvoke();
             ChangeParameterC();
             Invoke("ChangeParameterB", 4f * 2.875f);
         }

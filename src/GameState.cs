@@ -25,6 +25,7 @@ public class GameState
     public Dictionary<string, Dictionary<string, int>> shops = new Dictionary<string, Dictionary<string, int>>();
     public Dictionary<string, Dictionary<string, int>> shopsSpecial = new Dictionary<string, Dictionary<string, int>>();
     public Dictionary<string, Dictionary<string, int>> restock = new Dictionary<string, Dictionary<string, int>>();
+    public Dictionary<string, Dictionary<string, int>> shopsSpecialRestock = new Dictionary<string, Dictionary<string, int>>();
 
     // saving which cats are in the party.
     public List<CombatantSerializable> combatants = new List<CombatantSerializable>();
@@ -495,6 +496,16 @@ public class GameState
                 gm.restock.Add(shop.Key, temp);
             }
 
+            foreach (KeyValuePair<string, Dictionary<Item.item, int>> shop in CurrentGameState.ShopsSpecialRestock)
+            {
+                Dictionary<string, int> temp = new Dictionary<string, int>();
+                foreach (KeyValuePair<Item.item, int> itemSlot in shop.Value)
+                {
+                    temp.Add(itemSlot.Key.Name, itemSlot.Value);
+                }
+                gm.shopsSpecialRestock.Add(shop.Key, temp);
+            }
+
             gm.CurrentLayer = LayerMask.LayerToName(GameManager.instance.player.layer);
 
             gm.Notes = CurrentGameState.Notes;
@@ -520,7 +531,7 @@ public class GameState
             if (File.Exists(path))
             {
                 FileStream backup = new FileStream(path, FileMode.Open);
-                BinaryFormatter bf = new BinaryFormatter();
+                BinaryFormatter bf = new BinaryFormatter { Binder = new SaveFileBinder() };
                 try
                 {
                     GameState oldsave = (GameState)bf.Deserialize(backup);
@@ -560,13 +571,14 @@ public class GameState
 
         if (File.Exists(path))
         {
-            BinaryFormatter bf = new BinaryFormatter();
-            FileStream save = new FileStream(path, FileMode.Open);
-
-            // deserialize
-            GameState gm = bf.Deserialize(save) as GameState;
-            save.Close();
-            return gm;
+            BinaryFormatter bf = new BinaryFormatter { Binder = new SaveFileBinder() };
+            using (FileStream save = new FileStream(path, FileMode.Open))
+            {
+                // deserialize
+                GameState gm = bf.Deserialize(save) as GameState;
+                save.Close();
+                return gm;
+            }
         }
 
         return new GameState();
@@ -620,6 +632,10 @@ public class GameState
 
 
         //Initialize shops.
+        CurrentGameState.Shops.Clear();
+        CurrentGameState.ShopsSpecial.Clear();
+        CurrentGameState.Restock.Clear();
+        CurrentGameState.ShopsSpecialRestock.Clear();
         foreach (KeyValuePair<string, Dictionary<string, int>> shop in gm.shops)
         {
             Dictionary<Item.item, int> temp = new Dictionary<Item.item, int>();
@@ -648,6 +664,20 @@ public class GameState
                 temp.Add(Item.GetItemByName(itemSlots.Key), itemSlots.Value);
             }
             CurrentGameState.Restock.Add(shop.Key, temp);
+        }
+
+        // saves made before the special restock was saved have none.
+        if (gm.shopsSpecialRestock != null)
+        {
+            foreach (KeyValuePair<string, Dictionary<string, int>> shop in gm.shopsSpecialRestock)
+            {
+                Dictionary<Item.item, int> temp = new Dictionary<Item.item, int>();
+                foreach (KeyValuePair<string, int> itemSlots in shop.Value)
+                {
+                    temp.Add(Item.GetItemByName(itemSlots.Key), itemSlots.Value);
+                }
+                CurrentGameState.ShopsSpecialRestock.Add(shop.Key, temp);
+            }
         }
 
         CurrentGameState.combatants.Clear();

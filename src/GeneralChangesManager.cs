@@ -127,6 +127,7 @@ public class GeneralChangesManager : Interactable
         {
             CurrentGameState.GeneralChanges[GeneralChangesID] = !CurrentGameState.GeneralChanges[GeneralChangesID];
         }
+        CurrentGameState.GeneralChangesScene.Remove(GeneralChangesID); // registered again by CheckState, not a duplicate
         CheckState();
     }
     private void Awake() // read the GeneralChanges dictionary

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using FMODUnity;
 using PixelCrushers.DialogueSystem;
@@ -65,7 +66,7 @@ public class GeneralFunctions : MonoBehaviour
             }
             if (parameter[0] == "Player")
             {
-                catChange.AddComponent<GeneralFunctions>().ChangeExpressionNoParam();
+                catChange.GetComponent<GeneralFunctions>().ChangeExpressionNoParam();
             }
             else
             {
@@ -295,9 +296,9 @@ public class GeneralFunctions : MonoBehaviour
     {
         string[] parameters = ParametersFunction(parameter);
         string Name = parameters[0];
-        float X = float.Parse(parameters[1]);
-        float Y = float.Parse(parameters[2]);
-        float Z = float.Parse(parameters[3]);
+        float X = float.Parse(parameters[1], CultureInfo.InvariantCulture);
+        float Y = float.Parse(parameters[2], CultureInfo.InvariantCulture);
+        float Z = float.Parse(parameters[3], CultureInfo.InvariantCulture);
         GameObject thisObject = (GameObject)Instantiate(Resources.Load("Sprites/" + Name));
         thisObject.transform.localPosition = new Vector3(X, Y, Z);
     }
@@ -368,14 +369,14 @@ public class GeneralFunctions : MonoBehaviour
     {
         string[] param = ParametersFunction(parameters);
         Vector3 player = GameManager.instance.player.transform.position;
-        GameObject.Find(param[0]).transform.position = new Vector3(float.Parse(param[1]) + player.x, float.Parse(param[2]) + player.y, float.Parse(param[3]) + player.z);
+        GameObject.Find(param[0]).transform.position = new Vector3(float.Parse(param[1], CultureInfo.InvariantCulture) + player.x, float.Parse(param[2], CultureInfo.InvariantCulture) + player.y, float.Parse(param[3], CultureInfo.InvariantCulture) + player.z);
 
     }
     public void PlaceCharacterRelativeToSelf(string parameters)
     {
         string[] param = ParametersFunction(parameters);
         Vector3 player = GameObject.Find(param[0]).transform.position;
-        GameObject.Find(param[0]).transform.position = new Vector3(float.Parse(param[1]) + player.x, float.Parse(param[2]) + player.y, float.Parse(param[3]) + player.z);
+        GameObject.Find(param[0]).transform.position = new Vector3(float.Parse(param[1], CultureInfo.InvariantCulture) + player.x, float.Parse(param[2], CultureInfo.InvariantCulture) + player.y, float.Parse(param[3], CultureInfo.InvariantCulture) + player.z);
 
     }
     public static void PlayerCatMove(bool canMove)
@@ -389,10 +390,10 @@ public class GeneralFunctions : MonoBehaviour
         {
             cat.Health = cat.MaxHealth;
             cat.Effort = cat.MaxEffort;
-            GameObject inventoryUpdater = Instantiate((GameObject)Resources.Load("Tools/NotificationText"));
-            inventoryUpdater.GetComponent<TextMeshProUGUI>().text = "Fully Recovered!";
-            inventoryUpdater.transform.SetParent(GameObject.Find("NotificationCanvas").transform, false);
         }
+        GameObject inventoryUpdater = Instantiate((GameObject)Resources.Load("Tools/NotificationText"));
+        inventoryUpdater.GetComponent<TextMeshProUGUI>().text = "Fully Recovered!";
+        inventoryUpdater.transform.SetParent(GameObject.Find("NotificationCanvas").transform, false);
     }
     public void PlayASound()
     {

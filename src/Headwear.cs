@@ -10,7 +10,9 @@ public class Headwear : MonoBehaviour{
     public void GetPlayersHeadwear()
     {
         foreach(CombatantFull.CatSave character in CurrentGameState.combatants){
-            Parent = transform.root;
+            if(Parent == null){
+                Parent = transform.root;
+            }
             if(character.Name == "Nugget" && (Parent.name == "Player" || Parent.name == "CombatPlayer" || Parent.name == "playerCatPanel")){
                 if(character.EquippedHeadwear != null)
                 {
@@ -20,7 +22,7 @@ public class Headwear : MonoBehaviour{
                     EquippedHeadwear = "";
                 }
             }
-            else if((character.Name == "Sausage" && (Parent.name == "sidekick" || Parent.name == "CombatSidekick" || Parent.name == "sidekickPanel")) || (Parent.name == "Sidekick" || Parent.name == "sidekickLastNight")){
+            else if(character.Name == "Sausage" && (Parent.name == "sidekick" || Parent.name == "CombatSidekick" || Parent.name == "sidekickPanel" || Parent.name == "Sidekick" || Parent.name == "sidekickLastNight")){
                 if(character.EquippedHeadwear != null)
                 {
                     EquippedHeadwear = character.EquippedHeadwear.Name;

@@ -56,7 +56,7 @@ public class NameDisplay : MonoBehaviour
     }
 
     void OnTriggerExit2D(Collider2D other) {
-        if(other.gameObject == GameManager.instance.player) {
+        if(anim != null && other.gameObject == GameManager.instance.player) {
             anim.SetBool("TalkDown",true);
             anim.SetBool("TalkUp",false);
         }

@@ -15,7 +15,7 @@ public class PlayerSFX : MonoBehaviour
             if (sound == "footstep1")
             {
                 var footsteps = Resources.LoadAll("Sound/SFX/Grass/Short Walk/");
-                leg1Clip = Resources.Load<AudioClip>("Sound/SFX/Grass/Short Walk/Short Walk Grass " + Random.Range(1, footsteps.Length));
+                leg1Clip = Resources.Load<AudioClip>("Sound/SFX/Grass/Short Walk/Short Walk Grass " + Random.Range(1, footsteps.Length + 1));
                 leg1Source.clip = leg1Clip;
                 leg1Source.Play();
             }
@@ -23,7 +23,7 @@ public class PlayerSFX : MonoBehaviour
             {
                 var footsteps = Resources.LoadAll("Sound/SFX/Grass/Short Walk/");
 
-                leg2Clip = Resources.Load<AudioClip>("Sound/SFX/Grass/Short Walk/Short Walk Grass " + Random.Range(1, footsteps.Length));
+                leg2Clip = Resources.Load<AudioClip>("Sound/SFX/Grass/Short Walk/Short Walk Grass " + Random.Range(1, footsteps.Length + 1));
                 leg2Source.clip = leg2Clip;
                 leg2Source.Play();
             }
@@ -31,7 +31,7 @@ public class PlayerSFX : MonoBehaviour
             {
                 var footsteps = Resources.LoadAll("Sound/SFX/Grass/Long Walk/");
 
-                leg1Clip = Resources.Load<AudioClip>("Sound/SFX/Grass/Short Walk/Short Walk Grass " + Random.Range(1, footsteps.Length));
+                leg1Clip = Resources.Load<AudioClip>("Sound/SFX/Grass/Long Walk/Long Walk Grass " + Random.Range(1, footsteps.Length + 1));
                 leg1Source.clip = leg1Clip;
                 leg1Source.Play();
             }

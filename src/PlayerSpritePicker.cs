@@ -82,7 +82,7 @@ public class PlayerSpritePicker : MonoBehaviour
                 }
             }
 
-            if((i == 1 && partType[makerCycle[i]] == 1) || FatCat){
+            if(i == 1 && (partType[makerCycle[i]] == 1 || FatCat)){
                 int placementDirection = 1;
                 foreach(Transform thing in GetComponentsInChildren<Transform>()){
                         if(thing.gameObject.name == "legs1"){

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class ReferenceFunctions : MonoBehaviour
@@ -22,7 +23,7 @@ public class ReferenceFunctions : MonoBehaviour
 
     public void PlaceCharacter(string[] parameters){//can only move Characters in main Scene rather than a preloaded scene
         Vector3 playerPosition = GameManager.instance.player.transform.position;
-        GameObject.Find(parameters[0]).transform.position = new Vector3(float.Parse(parameters[1]) + playerPosition.x, float.Parse(parameters[2]) + playerPosition.y, float.Parse(parameters[3]) + playerPosition.z);
+        GameObject.Find(parameters[0]).transform.position = new Vector3(float.Parse(parameters[1], CultureInfo.InvariantCulture) + playerPosition.x, float.Parse(parameters[2], CultureInfo.InvariantCulture) + playerPosition.y, float.Parse(parameters[3], CultureInfo.InvariantCulture) + playerPosition.z);
     }
 
     public void FlipCharacter(string[] parameters){

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using PixelCrushers.DialogueSystem;
 using Steamworks;
@@ -68,6 +69,23 @@ public class ConversationTests : Play
         Do("send Patches PlaceCharacterRelativeToPlayer Patches#1#-2#0", "send Patches FlipCharacter Patches#1");
         Assert.Equal(new Vector3(5, 0, 0), Find("Patches").transform.position);
         Assert.True(Part("Patches", "catContainer").localScale.x < 0);
+
+        // the parameters' decimal point is read as one where the computer writes a decimal comma
+        CultureInfo culture = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            Do("send Patches PlaceCharacterRelativeToPlayer Patches#1.5#-2#0");
+            Assert.Equal(5.5f, Find("Patches").transform.position.x, 3);
+            new GameObject().AddComponent<ReferenceFunctions>().PlaceCharacter(new[] { "Patches", "0.5", "0", "0" });
+            Assert.Equal(4.5f, Find("Patches").transform.position.x, 3);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
         Assert.Empty(Engine.Errors);
     }
 

@@ -120,6 +120,16 @@ public class ExploringTests : Play
     }
 
     [Fact]
+    public void AGiverThatStaysIsNotTakenForACopyOfItselfOnceItGives()
+    {
+        NewGame();
+        GameObject.Find("Jackhammer").GetComponent<GeneralChangesManager>().ChangeType = "";
+        Do("touch Jackhammer", "click TalkButton", "wait 2");
+        Assert.Equal(1, Count("Jackhammer"));
+        Assert.NotNull(GameObject.Find("Jackhammer"));
+    }
+
+    [Fact]
     public void TheTalkButtonNeedsTheItemAndAPickupIsTakenOnlyWhileThePlayerIsOnIt()
     {
         NewGame();

@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using PixelCrushers.DialogueSystem;
 using UnityEngine;
 using Xunit;
@@ -57,5 +59,22 @@ public class GameStateTests : Fresh
         Assert.True(CurrentGameState.Notes.Single(n => n.Key.getName() == "How To Be A Cat").Value);
         Assert.True(DialogueLua.GetVariable("Met Fetch").asBool);
         Assert.Equal(new[] { 4f, -2f, 0f }, CurrentGameState.currentPosition);
+        Assert.Equal(10, CurrentGameState.ShopsSpecialRestock["PromoShop1"].Single(p => p.Key.Name == "Pufferfish Charm").Value);
+
+        // loaded again while the game runs: the shops are replaced, not added to
+        GameState.LoadGame("1");
+        Assert.Equal(2, CurrentGameState.Shops["PromoShop1"].Single(p => p.Key.Name == "Stick").Value);
+    }
+
+    [Fact]
+    public void ASaveFileHoldingAnythingButTheGamesOwnTypesIsRefused()
+    {
+        Directory.CreateDirectory(DataDir);
+        using (FileStream file = File.Create(Path.Combine(DataDir, "SaveGame1.cat")))
+        {
+            new BinaryFormatter().Serialize(file, new System.Collections.ArrayList { "not a game" });
+        }
+
+        Assert.Throws<SerializationException>(() => GameState.LoadState("1"));
     }
 }

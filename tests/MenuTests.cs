@@ -136,6 +136,34 @@ public class MenuTests : Play
         Assert.Empty(Engine.Errors);
     }
 
+    // Cats built elsewhere than the player: a sidekick made for a conversation (under a position container), the older
+    // menu's cat panel, a fat cat.
+    [Fact]
+    public void WearAndLegsAreSetOnCatsBuiltOutsideThePlayer()
+    {
+        new GameState().InitializeGame();
+        CurrentGameState.catSpecs = new cat();
+        Sausage.EquippedBody = (Item.item.Body)Item.GetItemByName("Orange Vest");
+        GameObject sidekick = (GameObject)Object.Instantiate(Resources.Load("Sprites/cat prefabs/Characters/Sidekick"));
+        sidekick.name = "Sidekick";
+        Menus.OnCat(sidekick.GetComponentsInChildren<Transform>().First(t => t.name == "cat-full").gameObject);
+        GameObject menu = null, fat = null;
+        Engine.Build(() =>
+        {
+            menu = Make.Obj("CharacterMenu");
+            PlayerPrefab.Parts(Make.Obj("catContainer", Make.Obj("playerCatPanel", menu)));
+            fat = Make.Obj("catContainer", null, typeof(PlayerSpritePicker));
+            PlayerPrefab.Parts(fat).AddComponent<Animator>();
+            fat.Get<PlayerSpritePicker>().isPlayer = fat.Get<PlayerSpritePicker>().FatCat = true;
+        });
+        Do("wait 0.1");
+
+        Assert.Equal("Orange Vest", sidekick.GetComponentInChildren<Bodywear>().GetComponent<SpriteRenderer>().sprite?.name);
+        Assert.Equal("Nugget's Beret-0", menu.GetComponentInChildren<Headwear>().GetComponent<SpriteRenderer>().sprite?.name);
+        Assert.Equal(-0.15f, fat.GetComponentsInChildren<Transform>().First(t => t.name == "legs1").localPosition.x, 3);
+        Assert.Empty(Engine.Errors);
+    }
+
     [Fact]
     public void TheAbilityListHasTheCatsAbilitiesWithTheirCostAndOnesDetails()
     {

@@ -85,4 +85,18 @@ public class SoundTests : Play
             "event:/Menu/Player Interaction Menu/Cycle Dialouge" }, events);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void TheCatsRunPlaysALongWalkClip()
+    {
+        foreach (string clip in new[] { "Long Walk Grass 1", "Long Walk Grass 2" })
+            Engine.Asset("Sound/SFX/Grass/Long Walk/" + clip, () => new AudioClip { name = clip });
+        GameObject body = Make.Obj("cat-full", Make.Obj("Player"), typeof(PlayerSFX));
+        AudioSource leg = Make.Obj("legs1", body, typeof(AudioSource)).Get<AudioSource>();
+        Do("wait 0.1");
+
+        body.Get<PlayerSFX>().PlaySound("run");
+        Assert.StartsWith("Long Walk Grass ", leg.clip.name);
+        Assert.True(leg.isPlaying);
+    }
 }
