@@ -105,9 +105,6 @@ public class CharacterEquipMenu : MonoBehaviour
                 }
             }
         }
-        character.EquippedCollar.Slot1 = null;
-        character.EquippedCollar.Slot2 = null;
-        character.EquippedCollar.Slot3 = null;
         return CollarToRemove;
     }
 
@@ -162,7 +159,10 @@ public class CharacterEquipMenu : MonoBehaviour
         }
         CharCanvas.GetComponent<CharacterMenu>().populateCurrent();
         GeneralFunctions.RefreshPanelCat(CharCanvas.GetComponent<CharacterMenu>().currentPlayer.Name);
-        ChangeSprite(CharCanvas.GetComponent<CharacterMenu>().currentPlayer.Name, "");
+        if (CharCanvas.GetComponent<CharacterMenu>().selectedEquipment == "Headwear")
+        {
+            ChangeSprite(CharCanvas.GetComponent<CharacterMenu>().currentPlayer.Name, "");
+        }
         this.gameObject.GetComponent<Animator>().SetTrigger("down");
     }
     public void populateEquipment(string EquipType)

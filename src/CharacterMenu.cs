@@ -86,6 +86,15 @@ public class CharacterMenu : MonoBehaviour{
                 }
                 first += (10*4);
             }
+            foreach(Ability.ability ability in currentPlayer.canLearn)
+            {
+                GameObject LearnAbility = (GameObject)Instantiate(Resources.Load("UI Prefabs/Button-AbilityInScroll"));
+                LearnAbility.transform.SetParent(GameObject.Find("Content-Learn").transform, false);
+                LearnAbility.name = ability.name;
+                LearnAbility.GetComponent<Button>().onClick.AddListener(SelectAbility);
+                LearnAbility.transform.Find("AbilityName").GetComponent<Text>().text = "  " + ability.name;
+                LearnAbility.transform.Find("AbilityCost").GetComponent<Text>().text = ability.effortCost.ToString();
+            }
         }
     }
 

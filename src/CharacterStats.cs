@@ -89,6 +89,7 @@ public class CharacterStats : MonoBehaviour
     {
         if (combatant != null)
         {
+            EquipStatsBoost(combatant);
             Level.GetComponent<Text>().text = combatant.Level.ToString();
             Strength.GetComponent<Text>().text = (combatant.StatsCurrent[combatant.getStat(CombatantFull._stat.Strength)] + combatant.StatsPermaBoost[combatant.getStat(CombatantFull._stat.Strength)]).ToString() + FindModifier(combatant.StatsEquipBoost[0]);
             Finesse.GetComponent<Text>().text = (combatant.StatsCurrent[combatant.getStat(CombatantFull._stat.Finesse)] + combatant.StatsPermaBoost[combatant.getStat(CombatantFull._stat.Finesse)]).ToString() + FindModifier(combatant.StatsEquipBoost[1]);
@@ -100,8 +101,6 @@ public class CharacterStats : MonoBehaviour
             Health.GetComponent<Text>().text = combatant.Health + " / " + combatant.MaxHealth;
             Effort.GetComponent<Text>().text = combatant.Effort + " / " + combatant.MaxEffort;
             Experience.GetComponent<Text>().text = combatant.Experience + " / " + combatant.LevelExp(combatant.Level + 1);
-
-            EquipStatsBoost(combatant);
         }
     }
 

@@ -94,7 +94,7 @@ public class ShopBuyMenu : MonoBehaviour
             }
         }
     }
-    public void stockInventory(List<Triple<Item.item, int, bool>> inventory, Item.item ItemType, int i)
+    public void stockInventory(List<Triple<Item.item, int, bool>> inventory, Item.item ItemType, ref int i)
     {
         
             
@@ -248,7 +248,7 @@ public class ShopBuyMenu : MonoBehaviour
         }
 
         int i = 0;
-        stockInventory(EntireList, ItemType, i);
+        stockInventory(EntireList, ItemType, ref i);
 
         ScrollContent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, i);
         Shinies.GetComponent<TextMeshProUGUI>().text = CurrentGameState.shinies.ToString();
@@ -263,9 +263,9 @@ public class ShopBuyMenu : MonoBehaviour
 
     public void SelectSpecific(GameObject SpecificItem)
     {
-        ItemChanger();
         selectedItem = Item.GetItemByName(SpecificItem.name);
         SelectedButton = SpecificItem;
+        ItemChanger();
         Debug.Log(SelectedButton.name + " is the new selected button");
         
     }

@@ -119,9 +119,25 @@ public class MenuTests : Play
     }
 
     [Fact]
+    public void TheOlderEquipPageRemovesTheCollarAndLeavesTheHatOn()
+    {
+        NewGame();
+        Open("Button-Character");
+        Do("click Button-Collar", "click Button-ClosePopUp", "click Cancel");
+        Open("Button-CharacterMenu");
+        Do("click Button-EquipPage", "wait 0.1", "click Button-Remove", "wait 1");
+        Assert.Null(Nugget.EquippedCollar);
+        Assert.Equal(1, Count("Worn Collar"));
+        Assert.Equal("None", Text("Text-CollarE"));
+        Assert.Equal("Nugget's Beret-0", Hat);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void SwitchingTheCatShowsTheOtherCatsStatsAndGear()
     {
         NewGame();
+        Sausage.EquippedCollar.Slot1 = (Item.item.Charm)Item.GetItemByName("Shark Charm");
         Open("Button-Character");
         Assert.Equal("97 / 97", Text("Text-HealthS"));
         Do("click ChangeChar", "wait 0.5");
@@ -131,6 +147,7 @@ public class MenuTests : Play
         Assert.Equal("Catmando Beret", Text("HeadwearName"));
         Assert.Equal("Dirty Collar", Text("CollarName"));
         Assert.Equal("120 / 120", Text("Text-HealthS"));
+        Assert.EndsWith(" + 5", Text("Text-StrengthS"));
         Do("click ChangeChar", "wait 0.5");
         Assert.Equal("Player", CurrentGameState.ActiveCharacter);
         Assert.Empty(Engine.Errors);
@@ -251,6 +268,7 @@ public class MenuTests : Play
         CharacterMenu older = GameObject.Find("CharacterMenu").GetComponent<CharacterMenu>();
         older.selectedAbility = toLearn;
         Open("Button-CharacterMenu");
+        Assert.NotNull(GameObject.Find("Content-Learn").transform.Find(toLearn.name));
         Assert.False(Interactable("Button-AbilityPurchase"));
         older.PurchaseAbility();
         Assert.Contains(toLearn, Nugget.canLearn);

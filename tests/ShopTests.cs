@@ -25,6 +25,10 @@ public class ShopTests : Play
 
         Do("click Sell-Back", "wait 1");
         OpenShop("Shop-Buy");
+        ShopBuyMenu buyMenu = GameObject.Find("ShopMenu").GetComponent<ShopBuyMenu>();
+        Assert.Equal(40 * buyMenu.ScrollContent.transform.childCount, buyMenu.ScrollContent.GetComponent<RectTransform>().sizeDelta.y);
+        buyMenu.SelectSpecific(GameObject.Find("Stick"));
+        Assert.Equal("Stick", buyMenu.DisplayName.GetComponent<TMPro.TextMeshProUGUI>().text);
         Do("click Lemon Wedge", "click Buy-Plus", "click Button-Buy");
         Assert.Equal(425 - 2 * 200, CurrentGameState.shinies);
         Assert.Equal(5, Count(CurrentGameState.inventory, "Lemon Wedge"));
