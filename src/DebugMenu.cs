@@ -14,7 +14,7 @@ public class DebugMenu : MonoBehaviour{
         int Amount = 0;
         foreach (Transform child in transform){
             if(child.name == "HealthToChange"){
-                Amount = int.Parse(child.GetComponent<InputField>().text);
+                int.TryParse(child.GetComponent<InputField>().text, out Amount);
             }
         }
         foreach(CombatantFull.CatSave character in CurrentGameState.combatants)
@@ -27,7 +27,7 @@ public class DebugMenu : MonoBehaviour{
         int Amount = 0;
         foreach (Transform child in transform){
             if(child.name == "ExperienceToChange"){
-                Amount = int.Parse(child.GetComponent<InputField>().text);
+                int.TryParse(child.GetComponent<InputField>().text, out Amount);
             }
         }
         foreach(CombatantFull.CatSave character in CurrentGameState.combatants)

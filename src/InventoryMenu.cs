@@ -31,6 +31,7 @@ public class InventoryMenu : MonoBehaviour
 
         Navigation myNav = button.GetComponent<Button>().navigation;
         myNav.mode = Navigation.Mode.None;
+        button.GetComponent<Button>().navigation = myNav;
 
         if (i == 0)
         {
@@ -134,7 +135,7 @@ public class InventoryMenu : MonoBehaviour
 
     public void SelectItem()
     {
-        if(EventSystem.current.currentSelectedGameObject != null)
+        if(ManualSelectedItem == null)
         {
             selectedItem = GetItemByName(EventSystem.current.currentSelectedGameObject.name);
         }

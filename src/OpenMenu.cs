@@ -154,7 +154,7 @@ public class OpenMenu : MonoBehaviour
 						}
 					}
 				}
-				if(GameObject.Find(MenuToOpen) == null)
+				if(GameObject.Find(MenuToOpen + AddLabel) == null)
 				{
                 	if(!KeepParent)
                 	{

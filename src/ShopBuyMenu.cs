@@ -56,7 +56,7 @@ public class ShopBuyMenu : MonoBehaviour
         }
         RecipeIngredient.transform.SetParent(ScrollContent.transform);
         RecipeIngredient.transform.localScale = new Vector3(1f, 1f, 1f);
-        RecipeIngredient.transform.rotation = new Quaternion(0, 0, 0, 0);
+        RecipeIngredient.transform.rotation = new Quaternion(0, 0, 0, 1);
         RecipeIngredient.name = entry.Key.Name;
         if (special)
         {
