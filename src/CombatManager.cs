@@ -1506,6 +1506,9 @@ public class CombatManager : MonoBehaviour {
             }
 
         }
+        else {
+            nextCombatant();
+        }
 
         foreach (CombatEvent combatEvent in CurrentCombatEvents.CombatEventsList) {
             if (combatEvent.ManuallyTriggeredByEvent == CurrentCombatEvent.name) {

@@ -110,7 +110,7 @@ public class CombatantFull // this class has to be called CombatantFull
         // might as well keep this here, purchasing abilities
         public void PurchaseAbility(Ability.ability ability)
         {
-            if (AbilityOrbs > ability.abilityOrbCost)
+            if (AbilityOrbs >= ability.abilityOrbCost)
             {
                 AbilityOrbs -= ability.abilityOrbCost;
                 // move ability from canlearn to allowed
@@ -243,7 +243,7 @@ public class CombatantFull // this class has to be called CombatantFull
                 RefreshAbilities();
                 return abilities;
             }
-            set { value = abilities; }
+            set { abilities = value; }
         }
 
         // ditto with abilities
@@ -430,7 +430,7 @@ public class CombatantFull // this class has to be called CombatantFull
                 Type = animalType.Cat;
                 StatsBase = new int[] { 30, 7, 10, 10, 10, 10 };
                 StatIncreaseConstant = new int[] { 18, 3, 10, 10, 15, 30};
-                StatsCurrent = StatsBase;
+                StatsCurrent = (int[])StatsBase.Clone();
                 Exposure = 0;
                 Sturdiness = 0;
                 ExposureBonus = 1;
@@ -463,7 +463,7 @@ public class CombatantFull // this class has to be called CombatantFull
                 Type = animalType.Cat;
                 StatsBase = new int[] { 30, 5, 10, 10, 10, 10 };
                 StatIncreaseConstant = new int[] { 25, 1, 10, 10, 15, 30 };
-                StatsCurrent = StatsBase;
+                StatsCurrent = (int[])StatsBase.Clone();
                 Exposure = 0;
                 Sturdiness = 0;
                 ExposureBonus = 1;
@@ -512,8 +512,18 @@ public class CombatantFull // this class has to be called CombatantFull
             Parry = cat.Parry;
             faction = _faction.Friendly;
             abilities = cat.abilities;
+            baseAbilities = cat.baseAbilities;
+            EquippedHeadwear = cat.EquippedHeadwear;
+            EquippedCollar = cat.EquippedCollar;
+            EquippedBody = cat.EquippedBody;
             player = true;
             StatsEquipBoost = cat.StatsEquipBoost;
+            StatIncreaseConstant = cat.StatIncreaseConstant;
+            HealthBase = cat.HealthBase;
+            HealthConstant = cat.HealthConstant;
+            EffortBase = cat.EffortBase;
+            EffortConstant = cat.EffortConstant;
+            MaxLevel = cat.MaxLevel;
         }
     }
 
@@ -1060,7 +1070,7 @@ public class CombatantFull // this class has to be called CombatantFull
             StatsCurrent = StatsBase;
             Exposure = 0;
             Sturdiness = 5;
-            MaxHealth = 50;
+            MaxHealth = 600;
             MaxEffort = 700;
             HealthBase = 600;
             EffortBase = 700;
@@ -1158,7 +1168,7 @@ public class CombatantFull // this class has to be called CombatantFull
     {
         public ScavengingPigeon()
         {
-            Name = "Scavenging Magpie";
+            Name = "Scavenging Pigeon";
             StatsBase = new int[] { 6, 7, 8, 5, 10, 10 };
             StatIncreaseConstant = new int[] { 10, 1, 10, 5, 12, 12 };
             StatsCurrent = StatsBase;

@@ -20,6 +20,7 @@ public class StatusDisplay : MonoBehaviour
             if (status.Key.Name == "Down")
             {
                 ObservedDown = true;
+                statusEffects.Clear();
                 break;
             }
 

@@ -116,19 +116,19 @@ public class selectAttack{
                 }
                 if (ability is Ability.mewgic && canMewgic == false)
                 {
-                    attack = RandomAttack(Enemy);
+                    attack = RandomAttackOf(Enemy, Abilities);
                     break;
                 }
                 else if (ability is Ability.mewgic && Enemy.Effort < 1)
                 {
-                    attack = RandomAttack(Enemy);
+                    attack = RandomAttackOf(Enemy, Abilities);
                     break;
                 }
                 else if (ability is Ability.meleeAttack && canMelee == false)
                 {
                     if (Enemy.Effort > 0)
                     {
-                        attack = RandomAttack(Enemy);
+                        attack = RandomAttackOf(Enemy, Abilities);
                         break;
                     }
                     attack = new Ability.Nothing(Enemy);
@@ -154,7 +154,7 @@ public class selectAttack{
         Combatant targetPlayer = null;
         foreach (Combatant player in party)
         {
-            if (player.Health > 0)
+            if (player.Health > 0 && !ForbiddenTargets.Contains(player))
             {
                 targetPool.Add(player);
             }
@@ -581,7 +581,7 @@ public class selectAttack{
                             ChosenAbility.power = (int)(ChosenAbility.BasePower * originalBasepower);
                             Debug.Log("Basepower capped");
                         }
-                        AllTargets.Add(CurrentEnemy);
+                        TargetSpecific(CurrentEnemy);
                     }
                     else
                     {

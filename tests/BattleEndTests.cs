@@ -133,6 +133,16 @@ public class BattleEndTests : Battle
 
         nugget.AddExperience(300 - 29, nugget);
         Assert.Equal(new[] { 5, 139, 28 }, new[] { nugget.Level, nugget.MaxHealth, nugget.MaxEffort });
+        Assert.Equal(new[] { 33, 7, 12, 12, 13, 16 }, nugget.StatsCurrent);
+        Assert.Equal(new[] { 30, 7, 10, 10, 10, 10 }, nugget.StatsBase);
+
+        // Nugget made a combatant by name has his moves and levels up the same way
+        CombatantFull.combatantFull named = CombatantFull.combatantFull.ProduceCombatant("Nugget");
+        Assert.Equal(new CombatantFull.CatSave("Nugget").Abilities.Select(a => a.name), named.Abilities.Select(a => a.name));
+        named.Level = 5;
+        named.StatsCurrentAdjust(named);
+        Assert.Equal(new[] { 139, 28 }, new[] { named.MaxHealth, named.MaxEffort });
+        Assert.Equal(nugget.StatsCurrent, named.StatsCurrent);
         Assert.Equal(new[] { "2", "5" }, Object.FindObjectsOfType<Text>().Where(t => t.name == "Text-LevelUpLevel").Select(t => t.text));
     }
 
@@ -176,6 +186,11 @@ public class BattleEndTests : Battle
         Assert.NotNull(GameObject.Find("Raccoon Rages(Clone)"));
         Assert.False(hurt.CanTrigger);
         Assert.Equal("Sausage", CombatManager.initiativeTracker.Current.Name);
+
+        // an event with nothing to show still lets the next turn come
+        CombatManager.CurrentCombatEvents.CombatEventsList.Add(new CombatEvent { name = "Quiet", OnEndOfTurn = true, FireOnce = true, ManualTriggerActivated = true });
+        Do("wait 1", "click Scratch", "click " + DogTarget, "wait 2.5");
+        Assert.Equal("Lost Dog", CombatManager.initiativeTracker.Current.Name);
         Assert.Empty(Engine.Errors);
     }
 }

@@ -130,6 +130,39 @@ public class BattleTests : Battle
         Assert.Equal(120 - 6, sausage.Health);
         Assert.Equal(new[] { 1, 1 }, sausage.StatusEffects.Values);
         Assert.Equal("Lost Dog", CombatManager.initiativeTracker.Current.Name);
+
+        // knocked out while poisoned: the status icons are put away
+        sausage.AddStatusEffect(new StatusEffect.Down());
+        CombatManager.RefreshSingle(sausage, true);
+        Do("wait 2.5");
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheEnemyKeepsToItsMovesAndTargets()
+    {
+        StartBattle();
+        Combatant nugget = Fighter("Nugget"), dog = Fighter("Lost Dog");
+
+        // a dog afraid of Nugget never goes for him; out of effort, it keeps to the moves it is given
+        dog.AddStatusEffect(new StatusEffect.Afraid(nugget));
+        dog.Effort = 0;
+        for (int i = 0; i < 20; i++)
+        {
+            selectAttack choice = new selectAttack(CombatManager.party, new List<Combatant> { dog }, dog);
+            Assert.DoesNotContain(nugget, choice.AllTargets);
+            Assert.Equal("Scratch", choice.RandomAttackOf(dog, new List<Ability.ability> { new Ability.Enslashen(dog), new Ability.Scratch(dog) }).name);
+        }
+
+        // Barkplug, amped and down to a third of its health, recharges itself once
+        Combatant barkplug = new GameObject("Barkplug").AddComponent<Combatant>();
+        barkplug.CreateEnemy("Barkplug");
+        barkplug.AddStatusEffect(new StatusEffect.Amped());
+        barkplug.Health = barkplug.MaxHealth / 3;
+        barkplug.Effort = barkplug.MaxEffort;
+        selectAttack recharge = new selectAttack(CombatManager.party, new List<Combatant> { barkplug }, barkplug);
+        Assert.Equal("Recharge", recharge.Attack.name);
+        Assert.Equal(new[] { barkplug }, recharge.AllTargets);
         Assert.Empty(Engine.Errors);
     }
 
