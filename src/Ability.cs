@@ -569,7 +569,9 @@ public class Ability
         StudioEventEmitter emitter = target.GetComponent<StudioEventEmitter>();
         emitter.Event = "event:/" + sound;
         if(emitter.Event != "event:/"){
-            RuntimeManager.CreateInstance(emitter.Event).start();
+            FMOD.Studio.EventInstance instance = RuntimeManager.CreateInstance(emitter.Event);
+            instance.start();
+            instance.release();
         }
     }
 

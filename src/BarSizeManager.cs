@@ -21,11 +21,13 @@ public class BarSizeManager : MonoBehaviour
         if (newSize > CurrentSize)
         {
             ChangingUp = true;
+            ChangingDown = false;
         }
 
         else
         {
             ChangingDown = true;
+            ChangingUp = false;
         }
     }
 

@@ -594,11 +594,11 @@ public class Combatant : MonoBehaviour
 
                 }
             }
-            // if a generic status is being added, check to see if its type is already associated with the combatant, and abort here
+            // if a generic status is being added, check to see if its type is already associated with the combatant, and skip it here
             //things like amped should not be back to back, so a catch like this is necessary to prevent extra spikes
             if (exists == true)
             {
-                break;
+                continue;
             }
             AddStatusEffect(OtherStatuses);
             Debug.Log(OtherStatuses.Name);
@@ -1089,7 +1089,9 @@ public class Combatant : MonoBehaviour
        
             target.GetComponent<StudioEventEmitter>().Event = "event:/" + sound;
 
-            RuntimeManager.CreateInstance(target.GetComponent<StudioEventEmitter>().Event).start();
+            FMOD.Studio.EventInstance instance = RuntimeManager.CreateInstance(target.GetComponent<StudioEventEmitter>().Event);
+            instance.start();
+            instance.release();
         
         
        

@@ -991,7 +991,7 @@ public class StatusEffect {
 		public Amped()
 		{
 			Name = "Amped";
-			EffectText = "is Amped!";
+			EffectText = " is Amped!";
 			FinalRound = 4;
 			EffectChance = 100;
 			BuffStrength = 25;
@@ -1012,7 +1012,7 @@ public class StatusEffect {
 		public Decharged()
 		{
 			Name = "Decharged";
-			EffectText = "is recovering!";
+			EffectText = " is recovering!";
 			FinalRound = 3;
 			EffectChance = 100;
 			BuffStrength = -25;

@@ -45,6 +45,7 @@ public class TurnCycle : MonoBehaviour {
 				foreach(KeyValuePair<StatusEffect.statusEffect, int> status in CombatManager.initiativeTracker.Current.StatusEffects){
 				//	first check if they are down
 					if (status.Key is StatusEffect.Down){
+						GetComponent<Animator>().SetBool("Status", false);
 						NextCombatant ();
 						return;
 					}

@@ -19,6 +19,7 @@ namespace FMOD.Studio
         {
             public string path;
             public bool playing;
+            public bool released;
             public readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
         }
 
@@ -38,6 +39,14 @@ namespace FMOD.Studio
         {
             if (state == null) return RESULT.ERR_INVALID_HANDLE;
             state.playing = false;
+            return RESULT.OK;
+        }
+
+        // Marks the instance to be freed once it stops; it plays on until then.
+        public RESULT release()
+        {
+            if (state == null) return RESULT.ERR_INVALID_HANDLE;
+            state.released = true;
             return RESULT.OK;
         }
 
