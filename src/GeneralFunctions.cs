@@ -157,7 +157,9 @@ public class GeneralFunctions : MonoBehaviour
     public void PlaySound(string sound, GameObject target)
     {
         target.GetComponent<StudioEventEmitter>().Event = "event:/" + sound;
-        RuntimeManager.CreateInstance(target.GetComponent<StudioEventEmitter>().Event).start();
+        FMOD.Studio.EventInstance instance = RuntimeManager.CreateInstance(target.GetComponent<StudioEventEmitter>().Event);
+        instance.start();
+        instance.release();
     }
 
     // General Functions

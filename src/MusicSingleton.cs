@@ -111,6 +111,7 @@ public class MusicSingleton : MonoBehaviour
 
    void OnDestroy(){
     Music.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+    Music.release();
    }
 
     // Start is called before the first frame update
