@@ -569,9 +569,7 @@ public class Ability
         StudioEventEmitter emitter = target.GetComponent<StudioEventEmitter>();
         emitter.Event = "event:/" + sound;
         if(emitter.Event != "event:/"){
-            FMOD.Studio.EventInstance instance = RuntimeManager.CreateInstance(emitter.Event);
-            instance.start();
-            instance.release();
+            RuntimeManager.PlayOneShot(emitter.Event);
         }
     }
 

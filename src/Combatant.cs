@@ -1089,9 +1089,7 @@ public class Combatant : MonoBehaviour
        
             target.GetComponent<StudioEventEmitter>().Event = "event:/" + sound;
 
-            FMOD.Studio.EventInstance instance = RuntimeManager.CreateInstance(target.GetComponent<StudioEventEmitter>().Event);
-            instance.start();
-            instance.release();
+            RuntimeManager.PlayOneShot(target.GetComponent<StudioEventEmitter>().Event);
         
         
        

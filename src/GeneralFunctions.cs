@@ -157,9 +157,7 @@ public class GeneralFunctions : MonoBehaviour
     public void PlaySound(string sound, GameObject target)
     {
         target.GetComponent<StudioEventEmitter>().Event = "event:/" + sound;
-        FMOD.Studio.EventInstance instance = RuntimeManager.CreateInstance(target.GetComponent<StudioEventEmitter>().Event);
-        instance.start();
-        instance.release();
+        RuntimeManager.PlayOneShot(target.GetComponent<StudioEventEmitter>().Event);
     }
 
     // General Functions

@@ -12,9 +12,12 @@ namespace FMODUnity
     {
         public static EventInstance CreateInstance(string path) { return new EventInstance(path); }
 
+        // Plays the event once; the instance is released as it starts.
         public static void PlayOneShot(string path, Vector3 position = new Vector3())
         {
-            CreateInstance(path).start();
+            EventInstance instance = CreateInstance(path);
+            instance.start();
+            instance.release();
         }
 
         public static void PlayOneShotAttached(string path, GameObject gameObject)
