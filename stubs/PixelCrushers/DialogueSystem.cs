@@ -114,8 +114,8 @@ namespace PixelCrushers.DialogueSystem
             return quests.TryGetValue(questName, out quest) && quest.entries.Count > 0 ? quest.entries.Keys.Max() : 0;
         }
 
-        // An entry's text is database content, which the project does not have: what the host registered
-        // (QuestDatabase), else the field is nil, read as "".
+        // An entry's text is database content, which the project does not have: what the host or a test
+        // registered (QuestDatabase), else the field is nil, read as "".
         public static string GetQuestEntry(string questName, int entryNumber)
         {
             string text;
@@ -194,16 +194,16 @@ namespace PixelCrushers.DialogueSystem
             DialogueManager.ResetDatabase(databaseResetOptions);
             foreach (string line in saveData.Split('\n'))
             {
-                string[] f = line.Split('\t').Select(Unescape).ToArray();
-                if (f[0] == "V" && f.Length == 4)
+                string[] fields = line.Split('\t').Select(Unescape).ToArray();
+                if (fields[0] == "V" && fields.Length == 4)
                 {
-                    if (f[2] == "b") DialogueLua.variables[f[1]] = f[3] == "true";
-                    else if (f[2] == "n") DialogueLua.variables[f[1]] = double.Parse(f[3], CultureInfo.InvariantCulture);
-                    else DialogueLua.variables[f[1]] = f[3];
+                    if (fields[2] == "b") DialogueLua.variables[fields[1]] = fields[3] == "true";
+                    else if (fields[2] == "n") DialogueLua.variables[fields[1]] = double.Parse(fields[3], CultureInfo.InvariantCulture);
+                    else DialogueLua.variables[fields[1]] = fields[3];
                 }
-                else if (f[0] == "Q" && f.Length == 3) QuestLog.SetQuestState(f[1], QuestLog.StringToState(f[2]));
-                else if (f[0] == "E" && f.Length == 4)
-                    QuestLog.SetQuestEntryState(f[1], int.Parse(f[2], CultureInfo.InvariantCulture), QuestLog.StringToState(f[3]));
+                else if (fields[0] == "Q" && fields.Length == 3) QuestLog.SetQuestState(fields[1], QuestLog.StringToState(fields[2]));
+                else if (fields[0] == "E" && fields.Length == 4)
+                    QuestLog.SetQuestEntryState(fields[1], int.Parse(fields[2], CultureInfo.InvariantCulture), QuestLog.StringToState(fields[3]));
             }
         }
 

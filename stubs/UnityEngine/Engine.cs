@@ -176,11 +176,7 @@ namespace UnityEngine
 
         internal static Object Clone(Object original)
         {
-            if (original is GameObject g)
-            {
-                GameObject copy = CloneObject(g, out _);
-                return copy;
-            }
+            if (original is GameObject g) return CloneObject(g, out _);
             if (original is Component c)
             {
                 CloneObject(c.gameObject, out Dictionary<Object, Object> map);
@@ -581,8 +577,5 @@ namespace UnityEngine
             Input.buttonDown = false;
             Step();
         }
-
-        /// <summary>The first active object with that name, as the Unity editor's hierarchy search finds it.</summary>
-        public static GameObject Named(string name) { return GameObject.Find(name); }
     }
 }

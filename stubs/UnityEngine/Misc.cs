@@ -90,8 +90,7 @@ namespace UnityEngine
             if (found is GameObject go && typeof(Component).IsAssignableFrom(typeof(T))) return go.GetComponent<T>();
             if (found != null || !(typeof(T) == typeof(Sprite) || typeof(T) == typeof(AudioClip))) return found as T;
             Engine.Art(Path.GetDirectoryName(path), Path.GetFileName(path));
-            Object art = typeof(T) == typeof(Sprite) ? (Object)Engine.LoadAsset(path) : new AudioClip { name = Path.GetFileName(path) };
-            return (T)art;
+            return (T)(typeof(T) == typeof(Sprite) ? Engine.LoadAsset(path) : new AudioClip { name = Path.GetFileName(path) });
         }
 
         public static Object[] LoadAll(string path) { return Engine.LoadAllAssets(path); }
