@@ -17,7 +17,6 @@ public static class Game
         ShopMenus.Register();
         NapsAndHints.Register();
         Menus.Register();
-        Traversal.Register();
         Conversation.Register();
         Combat.Register();
     }

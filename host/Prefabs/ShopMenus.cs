@@ -1,8 +1,8 @@
 using System;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using static Make;
+using static Menus;
 
 // The shop: its buy and sell canvases ("ShopMenu", "ShopSellMenu") and "MenuHolderC" in the Dialogue Manager, the menu
 // that a shopkeeper opens ("UI Prefabs/ShopOpenMenu") and the item button of the lists ("UI Prefabs/Button-ItemInScroll").
@@ -53,14 +53,14 @@ public static class ShopMenus
     {
         GameObject canvas = Obj(name, manager, typeof(Canvas), typeof(Animator), menu);
         Engine.Shows(canvas.Get<Animator>(), "up", "down");
-        Text("Text-Shinies", canvas);
+        Tmp("Text-Shinies", canvas);
         foreach (string tab in new[] { "Usable", "Accessory", "Key" }) Button(side + "-" + tab, canvas, null, null);
         Obj("Content-Items", canvas, typeof(RectTransform));
         Obj("Image-Item", canvas, typeof(Image));
-        Text("Text-ItemName", canvas);
-        Text("Text-ItemDescription", canvas);
-        GameObject price = Text("Text-Price", canvas, "0");
-        GameObject number = Text("Text-Number", canvas, "0");
+        Tmp("Text-ItemName", canvas);
+        Tmp("Text-ItemDescription", canvas);
+        GameObject price = Tmp("Text-Price", canvas, "0");
+        GameObject number = Tmp("Text-Number", canvas, "0");
         foreach (int change in new[] { -1, 1 })
         {
             ChangeANumber changer = Obj(side + (change < 0 ? "-Minus" : "-Plus"), canvas, typeof(Button), typeof(ChangeANumber)).Get<ChangeANumber>();
@@ -90,17 +90,10 @@ public static class ShopMenus
     static GameObject ItemButton()
     {
         GameObject button = Obj("Button-ItemInScroll", null, typeof(Button), typeof(Image));
-        Text("ItemName", button);
-        Text("ItemCount", button);
+        Tmp("ItemName", button);
+        Tmp("ItemCount", button);
         Obj("Image", button, typeof(Image));
         return button;
-    }
-
-    static GameObject Text(string name, GameObject parent, string text = "")
-    {
-        GameObject go = Obj(name, parent, typeof(TextMeshProUGUI));
-        go.Get<TextMeshProUGUI>().text = text;
-        return go;
     }
 
     static GameObject Part(GameObject canvas, string path) { return canvas.transform.Find(path).gameObject; }

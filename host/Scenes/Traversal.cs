@@ -8,10 +8,6 @@ using static Make;
 // to break, a fence to cut, and things to pick up. Each keeps its change in CurrentGameState.GeneralChanges by its id.
 public static class Traversal
 {
-    public static void Register()
-    {
-    }
-
     public static void FortPawprint()
     {
         Pickup("Jackhammer", "item-fp-1", -4, 3).GivesItemName = "Jackhammer";
